@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Reordering would change integers already serialized in scenes or assets.
+/// </summary>
+public enum CardType
+{
+    Weapon,
+    Armor,
+    Skill
+}

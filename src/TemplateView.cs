@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// Has no members yet.
+/// </summary>
+public class TemplateView : MVCElement
+{
+
+}
