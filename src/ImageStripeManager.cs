@@ -55,7 +55,7 @@ public class ImageStripeManager : MVCElement
     {
         switch (currentTutorial)
         {
-            case Tutorial.AfterSpinTutorial:
+            case Tutorial.EnterGame:
                 {
                     tutorialImage.sprite = tutorialSprites[0];
                     break;

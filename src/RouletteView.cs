@@ -92,7 +92,7 @@ public class RouletteView : MVCElement {
 
         yield return new WaitForSeconds(0.5f);
 
-        app.Notify("go.CheckPoint");
+        app.InGamePlayNotify("go.CheckPoint");
     }
 
     /// <summary>

@@ -154,7 +154,7 @@ public class ShopsHUDManager : MVCElement
 
 	public void EnableRoulettte ()
 	{
-		if ( app.scenesManager.currentScene == Scenes.GamePlay )
+		if ( app.scenesManager.currentScene == Scenes.Gameplay )
 		{
 			app.InGamePlayNotify ( "roulette.Enable" );
 			app.InGamePlayNotify ( "move.roulette.in" );
@@ -165,7 +165,7 @@ public class ShopsHUDManager : MVCElement
 
 	private void DisableRoulettte ()
 	{
-		if ( app.scenesManager.currentScene == Scenes.GamePlay )
+		if ( app.scenesManager.currentScene == Scenes.Gameplay )
 		{
 			app.InGamePlayNotify ( "roulette.Disable" );
 			app.InGamePlayNotify ( "move.roulette.out" );

@@ -212,7 +212,7 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
     /// </summary>
     void CheckAdResult()
     {
-      if (app.scenesManager.currentScene == Scenes.RouletteScene)
+      if (app.scenesManager.currentScene == Scenes.Gameplay)
         {
             Debug.LogError("ganha spin");
             AddSpins();

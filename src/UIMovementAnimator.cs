@@ -36,7 +36,7 @@ public class UIMovementAnimator : MonoBehaviour {
 			OnInterruptOrDisableActions ();
 		}
 
-		if (animationType == UIAnimationType.Entrance) {
+		if (animationType == UIAnimationType.EnterScreen) {
 			StartEnterMovement ();
 		} else {
 			StartExitMovement ();

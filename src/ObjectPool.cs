@@ -1,0 +1,6 @@
+/// <summary>
+/// Held by InGameplayModel; nothing uses it yet.
+/// </summary>
+public class ObjectPool
+{
+}

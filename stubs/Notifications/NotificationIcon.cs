@@ -1,0 +1,9 @@
+// Stand-in for the Simple Android Notifications plugin's NotificationIcon.
+namespace Assets.SimpleAndroidNotifications
+{
+    public enum NotificationIcon
+    {
+        Bell,
+        LargeIcon
+    }
+}

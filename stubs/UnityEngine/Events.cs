@@ -1,0 +1,35 @@
+// Stand-in for the Unity engine's UnityEvent and UnityAction: a plain listener list; listeners on
+// objects inside an instantiated hierarchy follow to the clones; not the engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction ();
+	public delegate void UnityAction<T0> (T0 arg0);
+	public delegate void UnityAction<T0, T1> (T0 arg0, T1 arg1);
+	public delegate void UnityAction<T0, T1, T2> (T0 arg0, T1 arg1, T2 arg2);
+
+	[Serializable]
+	public abstract class UnityEventBase { }
+
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		List<UnityAction> m_Calls = new List<UnityAction> ();
+		public void AddListener (UnityAction call) { m_Calls.Add (call); }
+		public void RemoveListener (UnityAction call) { m_Calls.Remove (call); }
+		public void RemoveAllListeners () { m_Calls.Clear (); }
+		public void Invoke () { foreach (UnityAction c in m_Calls.ToArray ()) c (); }
+	}
+
+	[Serializable]
+	public class UnityEvent<T0> : UnityEventBase
+	{
+		List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>> ();
+		public void AddListener (UnityAction<T0> call) { m_Calls.Add (call); }
+		public void RemoveListener (UnityAction<T0> call) { m_Calls.Remove (call); }
+		public void RemoveAllListeners () { m_Calls.Clear (); }
+		public void Invoke (T0 arg0) { foreach (UnityAction<T0> c in m_Calls.ToArray ()) c (arg0); }
+	}
+}
