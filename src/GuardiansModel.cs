@@ -75,17 +75,17 @@ public class GuardiansModel : MVCElement
 
 	public bool isYellowGuardianUnlocked()
 	{
-		return true;
+		return this.GetUnlockedYellowGuardiansNumber() > 0;
 	}
 
 	public bool isBlueGuardianUnlocked()
 	{
-		return true;
+		return this.GetUnlockedBlueGuardiansNumber() > 0;
 	}
 
 	public bool isGreenGuardianUnlocked()
 	{
-		return true;
+		return this.GetUnlockedGreenGuardiansNumber() > 0;
 	}
 
 	/// <summary>
@@ -111,17 +111,20 @@ public class GuardiansModel : MVCElement
 
 	public int GetUnlockedBlueGuardiansNumber()
 	{
-		return 99;
+		this.CheckBlueUnlocked();
+		return this.unlockedBlueTotal;
 	}
 
 	public int GetUnlockedYellowGuardiansNumber()
 	{
-		return 99;
+		this.CheckYellowUnlocked();
+		return this.unlockedYellowTotal;
 	}
 
 	public int GetUnlockedGreenGuardiansNumber()
 	{
-		return 99;
+		this.CheckGreenUnlocked();
+		return this.unlockedGreenTotal;
 	}
 
 	/// <summary>
