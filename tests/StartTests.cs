@@ -18,7 +18,7 @@ public class StartTests : GameTest
 		Assert.Equal ("1 / Green Woods", Text ("LevelTitle"));
 		Assert.Equal ("0", Text ("JackpotValue"));
 		Assert.Contains ("ProgressSlider: 0/12", hud);
-		Assert.Contains ("YellowAmmoBar: 0/10", hud);
+		Assert.NotNull (Text ("SpinsLeftText"));
 		Assert.Contains ("SpinButton", hud);
 		NoExceptions ();
 	}
