@@ -88,6 +88,7 @@ static class ApplicationPrefab
 
 			RouletteModel rouletteModel = Kit.Add<RouletteModel> ("RouletteModel", m);
 			rouletteModel.rouletteMaxSpins = 50;
+			rouletteModel.SpinsLeft = 50;
 			rouletteModel.secondsToFillSpin = 1200f;
 
 			WorldModel worldModel = Kit.Add<WorldModel> ("WorldModel", m);

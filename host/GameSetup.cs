@@ -25,7 +25,7 @@ static class GameSetup
 		ReadGameData (areas, firstBattles);
 
 		GameResources.Register (areas);
-		AppPrefab = ApplicationPrefab.Build (tutorial, areas, TutorialSpots (tutorial, firstBattles));
+		AppPrefab = ApplicationPrefab.Build (tutorial, areas, TutorialSpots (firstBattles));
 		SaveAndLoadPrefab = ApplicationPrefab.SaveAndLoad ();
 		SoundManagerPrefab = ApplicationPrefab.SoundManagerPrefab ();
 
@@ -38,14 +38,12 @@ static class GameSetup
 
 	/// <summary>
 	/// The first stage's tutorial banners by the spot where the player stops: on arrival, after
-	/// the first spin, the stop before the first battle and the one after it, after the fifth spin. They come with
-	/// the tutorial: with it off the list is empty (the wheel also waits at any listed spot).
+	/// the first spin, the stop before the first battle and the one after it, after the fifth spin. A
+	/// value of the application prefab; the Tutorial flag decides whether they show.
 	/// </summary>
-	static List<TutorialData> TutorialSpots (bool tutorial, List<int> firstBattles)
+	static List<TutorialData> TutorialSpots (List<int> firstBattles)
 	{
 		List<TutorialData> spots = new List<TutorialData> ();
-		if (!tutorial)
-			return spots;
 		int battle = firstBattles.Count > 0 ? firstBattles [0] : 3;
 		AddSpot (spots, 0, Tutorial.EnterGame);
 		AddSpot (spots, 1, Tutorial.AfterFirstSpin);

@@ -221,7 +221,6 @@ public class GuardiansHUDManager : MVCElement
     {
         DeactivateGuardiansSpine();
         ChangePanelTitle();
-        SetBackButtonText();
         SetGuardianNames();
         SetGuardianSpines();
         SetGuardianMaterial();
@@ -229,6 +228,7 @@ public class GuardiansHUDManager : MVCElement
         CheckForGuardiansUnlocked();
 
         FindObjectOfType<ShopsHUDManager>().OnClickGuardians();
+        SetBackButtonText();
     }
 
     void ChangePanelTitle()

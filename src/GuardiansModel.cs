@@ -216,8 +216,8 @@ public class GuardiansModel : MVCElement
 	}
 
 	/// <summary>
-	/// Fills the first slot from currentIndex upward whose colour is none. It copies ammo, colour
-	/// and number into a new Guardian rather than storing the passed object. The search stops after
+	/// Fills the first slot from currentIndex upward whose colour is none with the passed object
+	/// itself, so the slot and the colour field stay one guardian. The search stops after
 	/// index 3, so the list needs at least four entries. With the default index, slot 0 is never
 	/// filled. If every slot is taken, nothing changes.
 	/// </summary>
@@ -226,7 +226,7 @@ public class GuardiansModel : MVCElement
 		if (this.Guardians[currentIndex].guardianColor == GuardiansColors.none)
 		{
 			this.currentActiveGuardians++;
-			this.Guardians[currentIndex] = new Guardian();
+			this.Guardians[currentIndex] = guardian;
 			this.Guardians[currentIndex].ammo = guardian.ammo;
 			this.Guardians[currentIndex].guardianColor = guardian.guardianColor;
 			this.Guardians[currentIndex].GuardianNumber = guardian.GuardianNumber;

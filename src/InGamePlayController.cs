@@ -518,7 +518,6 @@ public partial class InGamePlayController : MVCElement, InGamePlayNotifiable
         
 
         app.InGamePlayNotify("activate.visual");
-        app.hudObjectReferences.chekpointProgressionSlider.InitializeCheckPointProgressSlider();
         app.hudObjectReferences.spinTimerHUDManager.StartSpinTimer();
         app.controller.rouletteController.SetSpinsLeftHUDText();
         app.hudObjectReferences.UpdateJackpotvalue();

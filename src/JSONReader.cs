@@ -443,7 +443,7 @@ public class JSONReader
 
 		// The guardian slice gets a chance only after the saved stage is past 1. Otherwise it
 		// stays at 0.
-		if(PlayerPrefsManager.GetIntInMemory(WorldModelSave.currentStage.ToString(), Files.SaveGame) >1)
+		if(PlayerPrefsManager.GetIntInMemory(WorldModelSave.currentCheckpoint.ToString(), Files.BasePlayerPref) >1)
 		app.model.rouletteModel.rouletteReference.ChangeSliceChance("Guardian",gameData.rouletteChance[0].guardians0);
 		else
 			app.model.rouletteModel.rouletteReference.ChangeSliceChance("Guardian",0);
@@ -471,7 +471,7 @@ public class JSONReader
 	public void PopulateCheckPoints(){
 		// Saved stages count from 1. A stored 0, or a missing key read as 0, is treated as stage 1
 		// so that stage minus one stays a valid index.
-		app.model.WorldModel.currentCheckPoint = PlayerPrefsManager.GetIntInMemory (WorldModelSave.currentStage.ToString(), Files.SaveGame);
+		app.model.WorldModel.currentCheckPoint = PlayerPrefsManager.GetIntInMemory (WorldModelSave.currentCheckpoint.ToString(), Files.BasePlayerPref);
 		if (app.model.WorldModel.currentCheckPoint == 0)
 			app.model.WorldModel.currentCheckPoint = 1; 
 		

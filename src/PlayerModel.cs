@@ -172,7 +172,7 @@ public class PlayerModel : MVCElement
 
 	public float GetCurrentCoins()
 	{
-		return 999999999f;
+		return this.playerWallet.GetCurrencyByEnum(CurrencyType.Soft).currencyFunds;
 	}
 
 	/// <summary>

@@ -536,9 +536,9 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 	}
 
 	void SaveRouletteData(SliceComponent slice){
-		PlayerPrefsManager.StoreIntInMemory (slice.GetSliceName (), slice.GetSliceIntValue ());
+		PlayerPrefsManager.StoreIntInMemory (slice.GetSliceName (), slice.GetSliceIntValue (), Files.SaveGame);
 		// The whole in-memory store is written to file, not only this slice's key.
-		PlayerPrefsManager.SaveAllInFile (Files.inMemoryFile);
+		PlayerPrefsManager.SaveAllInFile (Files.SaveGame);
 	}
 	#endregion
 	#region Coroutines	

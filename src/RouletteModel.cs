@@ -60,7 +60,7 @@ public class RouletteModel : MVCElement, ResetableModel
 	{
 		get
 		{
-			return 99999;
+			return this.SpinsLeft;
 		}
 		set
 		{

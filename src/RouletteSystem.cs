@@ -195,7 +195,7 @@ public abstract class RouletteSystem : Utils
             if (app.model.rouletteModel.RouletteFutureSpins.Count == 0)
             {
                 var start = DateTime.Now;
-                var d = start.Add(new TimeSpan(0, Convert.ToInt32(minutes), Convert.ToInt32(seconds)));
+                var d = start.Add(new TimeSpan(0, (int)minutes, Convert.ToInt32(seconds)));
                 app.model.rouletteModel.RouletteFutureSpins.Add(d);
             }
             else

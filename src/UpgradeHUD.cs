@@ -152,7 +152,7 @@ public class UpgradeHUD : MVCElement
 
 	private void EnableButton ()
 	{
-		upgradeButton.interactable = true;
+		upgradeButton.interactable = !IsMaxedOut ();
 	}
 
 	private void DisableButton ()

@@ -129,12 +129,12 @@ public class WorldModel:MVCElement,ResetableModel
     }
 
     /// <summary>
-    /// Tutorial spots exist only on checkpoint 1; every other checkpoint returns false whatever the
+    /// Tutorial spots exist only on checkpoint 1 with the tutorial on; otherwise false whatever the
     /// spot.
     /// </summary>
     public bool IsTutorialSpot(int spotToCheck)
     {
-        if (app.model.WorldModel.currentCheckPoint == 1)
+        if (app.model.WorldModel.currentCheckPoint == 1 && app.Tutorial)
         {
             int currentTutorialIndexToCheck = app.model.InGameplayModel.tutorialData.Length;
             for (int i = 0; i < currentTutorialIndexToCheck; i++)

@@ -74,9 +74,7 @@ static class ShopsHUD
 			guardians.guardianNameText.Add (Kit.Label ("Guardian" + i + "Name", spine.transform));
 			guardians.guardianPrices.Add (Kit.Label ("Guardian" + i + "Price", spine.transform));
 		}
-		// The panel's back button sits with the guardian buttons, outside the sliding panel: its
-		// label is set (found among active children) before the panel opens.
-		guardians.backButton = Kit.Button ("GuardiansBackButton", guardianGroup.transform, guardians.ClosePanel, "");
+		guardians.backButton = Kit.Button ("GuardiansBackButton", panel.transform, guardians.ClosePanel, "");
 		guardians.disabledMaterial = Kit.Material ("Disabled");
 		guardians.enabledMaterial = Kit.Material ("Enabled");
 

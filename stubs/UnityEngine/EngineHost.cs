@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop and scene files: the entry host/ and tests drive
-// (scene setups, assets, frames, keys, taps, logs). See /tmp/team/engine_api.md. Not the engine.
+// (scene setups, assets, frames, keys, taps, logs). Not the engine.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
