@@ -42,7 +42,7 @@ public class GuardiansHUDManager : MVCElement
             }
             else
             {
-                if(!app.hudObjectReferences.imageStripeManager.tutorialImage.transform.parent.gameObject.activeInHierarchy)
+                if(app.hudObjectReferences != null && !app.hudObjectReferences.imageStripeManager.tutorialImage.transform.parent.gameObject.activeInHierarchy)
                 {
                     if(!app.hudObjectReferences.shopsHUDManager.isShopActive && !app.hudObjectReferences.shopsHUDManager.isStoreActive)
                     {

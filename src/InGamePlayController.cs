@@ -404,6 +404,7 @@ public partial class InGamePlayController : MVCElement, InGamePlayNotifiable
         PlayerPrefsManager.StoreIntInMemory(Basics.GameState.ToString(), (int) app.gameState, Files.BasePlayerPref);
         PlayerPrefsManager.StoreIntInMemory(WorldModelSave.distanceUntilNextCheckpoint.ToString(),
             app.model.WorldModel.distanceUntilNextCheckpoint, Files.BasePlayerPref);
+        app.InGamePlayNotify("save.player.stopped");
         PlayerPrefsManager.SaveAllInFiles();
     }
 

@@ -253,7 +253,7 @@ public class JSONReader
 		
 		// Player data is loaded only when a saved player model exists. Otherwise the model keeps
 		// its current values.
-		if (PlayerPrefsManager.Exists (PlayerModelSave.playerModel.ToString(), Files.SaveGame)) {
+		if (PlayerPrefsManager.Exists (PlayerModelSave.PlayerCurrentCoins.ToString(), Files.MVCModelData_Encrypted)) {
 			app.model.PlayerModel.LoadData();
 		} 
 
@@ -275,7 +275,7 @@ public class JSONReader
 		bool isGuardianAvailableBlue = PlayerPrefsManager.GetBoolInMemory (GuardiansModelSave.guardiansName.ToString() + GuardiansColors.blue.ToString() + "LastCheckpoint",Files.SaveGame);
 		bool isGuardianAvailableYellow = PlayerPrefsManager.GetBoolInMemory (GuardiansModelSave.guardiansName.ToString() + GuardiansColors.yellow.ToString() + "LastCheckpoint",Files.SaveGame);
 		bool isGuardianAvailableGreen = PlayerPrefsManager.GetBoolInMemory (GuardiansModelSave.guardiansName.ToString() + GuardiansColors.green.ToString() + "LastCheckpoint",Files.SaveGame);
-		// Experience is restored before the per-guardian restore, because SetGuardianAttack copies
+		// Levels are restored before the per-guardian restore, because SetGuardianAttack copies
 		// each colour's progression object into the Guardians slot.
 		SetGuardiansLevels();
 		TryToPopulateGuardianLastCheckpoint (isGuardianAvailableBlue, GuardiansColors.blue);
@@ -283,13 +283,13 @@ public class JSONReader
 		TryToPopulateGuardianLastCheckpoint (isGuardianAvailableGreen, GuardiansColors.green);
 	}
 	private void SetGuardiansLevels(){
-		// These keys have no "LastCheckpoint" suffix, so experience comes from the regular save
+		// These keys have no "LastCheckpoint" suffix, so levels come from the regular save
 		// even on a checkpoint restore.
-		app.model.GuardiansModel.yellowGuardian.progression.CurrentExperience = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + GuardiansColors.yellow, Files.SaveGame);
+		app.model.GuardiansModel.yellowGuardian.progression.CurrentLevel = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + GuardiansColors.yellow, Files.SaveGame);
 		
-		app.model.GuardiansModel.blueGuardian.progression.CurrentExperience = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + GuardiansColors.blue, Files.SaveGame);
+		app.model.GuardiansModel.blueGuardian.progression.CurrentLevel = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + GuardiansColors.blue, Files.SaveGame);
 		
-		app.model.GuardiansModel.greenGuardian.progression.CurrentExperience = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + GuardiansColors.green, Files.SaveGame);
+		app.model.GuardiansModel.greenGuardian.progression.CurrentLevel = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + GuardiansColors.green, Files.SaveGame);
 	}
 	public void TryToPopulateGuardianLastCheckpoint(bool isGuardianAvailable, GuardiansColors guardianColor){
 		
@@ -317,6 +317,7 @@ public class JSONReader
 		bool isGuardianAvailableBlue = PlayerPrefsManager.GetBoolInMemory (GuardiansModelSave.guardiansName.ToString() + GuardiansColors.blue.ToString(), Files.SaveGame);
 		bool isGuardianAvailableYellow = PlayerPrefsManager.GetBoolInMemory (GuardiansModelSave.guardiansName.ToString() + GuardiansColors.yellow.ToString(), Files.SaveGame);
 		bool isGuardianAvailableGreen = PlayerPrefsManager.GetBoolInMemory (GuardiansModelSave.guardiansName.ToString() + GuardiansColors.green.ToString(), Files.SaveGame);
+		SetGuardiansLevels();
 		TryToPopulateGuardian (isGuardianAvailableBlue, GuardiansColors.blue);
 		TryToPopulateGuardian (isGuardianAvailableYellow, GuardiansColors.yellow);
 		TryToPopulateGuardian (isGuardianAvailableGreen, GuardiansColors.green);
@@ -477,7 +478,7 @@ public class JSONReader
 		
 		// The saved world is loaded only if a stage was saved and checkpoint battles were not
 		// filled yet. Otherwise the stage starts fresh from the settings file.
-		if (PlayerPrefsManager.Exists (WorldModelSave.currentStage.ToString(), Files.SaveGame) && app.model.WorldModel.checkpointBattlesAlreadyPopulated == false) {
+		if (PlayerPrefsManager.Exists (WorldModelSave.currentCheckPoint.ToString(), Files.playerData) && app.model.WorldModel.checkpointBattlesAlreadyPopulated == false) {
 			app.model.WorldModel.LoadData();	
 			app.model.WorldModel.checkpointBattlesAlreadyPopulated = false;
 

@@ -45,7 +45,7 @@ public class Landing : MVCElement
         isOnCheckpoint = PlayerPrefsManager.GetBoolInMemory("isOnCheckpoint");
         // The stored int is cast straight to GameStates, so its value must match the enum
         // ordering.
-        isNewGame = (GameStates)PlayerPrefsManager.GetIntInMemory(Basics.NewGame.ToString());
+        isNewGame = (GameStates)PlayerPrefsManager.GetIntInMemory(Basics.GameState.ToString(), Files.BasePlayerPref);
         if (isNewGame == GameStates.NewGame)
         {
             app.scenesManager.hasMainMenu = true;
@@ -55,6 +55,9 @@ public class Landing : MVCElement
         else if (isNewGame == GameStates.Checkpoint)
         {
             // hasMainMenu is left as it was on this branch.
+            app.model.InGameplayModel.jsonData.PopulatePlayerModel();
+            app.model.InGameplayModel.LoadData();
+            app.model.InGameplayModel.jsonData.PopulateGuardians();
             app.scenesManager.SetNextScene(Scenes.CheckPoint);
             app.scenesManager.LoadNextScene();
         }

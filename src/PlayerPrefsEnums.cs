@@ -12,27 +12,30 @@ internal enum PlayerPrefsEnums
 
 /// <summary>
 /// The save files of PlayerPrefsManager; each is stored as its own file named after the value.
+/// The models save to MVCModelData and are read back (guardians, wheel) under SaveGame and File1:
+/// those three names are one file.
 /// </summary>
 public enum Files
 {
     BasePlayerPref,
     CheckpointSave,
-    File1,
     GameData,
     GameSave,
     MVCModelData,
     MVCModelData_Encrypted,
     Model,
     Player,
-    SaveGame,
     SpinsInfo,
     inMemoryFile,
     playerData,
-    playerPrefs
+    playerPrefs,
+    File1 = MVCModelData,
+    SaveGame = MVCModelData
 }
 
 /// <summary>
-/// Save keys, used through ToString(); members that differ only in case are separate keys.
+/// Save keys, used through ToString(). GuardiansModel saves under the first names and JSONReader
+/// (and a guardian's removal) use the twins: a twin shares its value, so both name one key.
 /// </summary>
 public enum GuardiansModelSave
 {
@@ -44,14 +47,14 @@ public enum GuardiansModelSave
     GuardianIsEnabled,
     GuardianNumber,
     YellowGuardianLevel,
-    damageByTurn,
-    guardianNumber,
-    guardiansAmmo,
     guardiansAvailable,
-    guardiansIndex,
-    guardiansLevel,
-    guardiansName,
-    isEnabled
+    damageByTurn = GuardianDamageTurn,
+    guardianNumber = GuardianNumber,
+    guardiansAmmo = GuardianAmmo,
+    guardiansIndex = GuardianIndex,
+    guardiansLevel = YellowGuardianLevel,
+    guardiansName = GuardianIsEnabled,
+    isEnabled = GuardianIsEnabled
 }
 
 public enum WorldModelSave
@@ -59,7 +62,6 @@ public enum WorldModelSave
     checkpointBattlePositions,
     currentCheckPoint,
     currentCheckpoint,
-    currentStage,
     distanceUntilNextCheckpoint,
     playerCurrentPosition,
     playerDistanceTravelledInCheckpoint,
@@ -72,8 +74,7 @@ public enum PlayerModelSave
     GuardiansProgressionLevel,
     PlayerCurrentCoins,
     PlayerWaletFunds,
-    SurvivalProgressionLevel,
-    playerModel
+    SurvivalProgressionLevel
 }
 
 public enum InGamePlayModelSave
@@ -90,6 +91,5 @@ public enum NotificationsSave
 public enum Basics
 {
     GameState,
-    NewGame,
     gameState
 }

@@ -425,6 +425,7 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 		SliceComponent slice = (SliceComponent)sliceObject;
 		int amount = slice.sliceData.sliceIntValue;
 		AddSpins (amount);
+		PlayerPrefsManager.StoreIntInMemory ("currentNumberOfSpins", rouletteModel.spinsLeft, Files.SpinsInfo);
 		SetSpinsLeftHUDText ();
 
 		app.InGamePlayNotify ("save.player.stopped");

@@ -25,6 +25,7 @@ public abstract class RouletteSystem : Utils
                 // Restarts the refill clock at now, so a late call shifts every later refill.
                 app.model.rouletteModel.startedTime = DateTime.Now;
                 app.model.rouletteModel.secondsPassed = 0;
+                SaveSpinsFuture(app.model.rouletteModel.RouletteFutureSpins);
             }
         }
     }

@@ -167,7 +167,7 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
         app.controller.rouletteController.SetSpinsLeftHUDText();
         app.InGamePlayNotify("Spins.Fill");
         SoundManagerModel.instance.PlaySoundEffect("RouletteMoreSpins");
-        PlayerPrefsManager.StoreInt("currentNumberOfSpins", app.model.rouletteModel.spinsLeft);
+        PlayerPrefsManager.StoreIntInMemory("currentNumberOfSpins", app.model.rouletteModel.spinsLeft, Files.SpinsInfo);
     }
     public void ShowRewardedAd()
     {

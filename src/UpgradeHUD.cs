@@ -201,7 +201,8 @@ public class UpgradeHUD : MVCElement
 
 		yield return new WaitForSeconds ( 1f );
 
-		PlayerPrefsManager.SaveAllInFile ( Files.Model );
+		app.model.PlayerModel.SaveData ();
+		PlayerPrefsManager.SaveAllInFiles ();
 
 		isSaveProcessStarted = false;
 	}
