@@ -338,14 +338,16 @@ public abstract class RouletteSystem : Utils
         {
             app.model.rouletteModel.spinsLeft = currentSpins + (spinsToBeAdded * 5);
 
-            // At the cap the refill clock is left alone; otherwise the seconds already waited
-            // carry over to CheckNextSpinFill.
+            // At the cap the refill clock is left alone; otherwise the seconds since the last
+            // refill granted carry over to CheckNextSpinFill.
             if (app.model.rouletteModel.spinsLeft >= 50)
             {
                 app.model.rouletteModel.spinsLeft = 50;
             }
             else
             {
+                if (spinsToBeAdded > 0)
+                    app.model.rouletteModel.startedTime = app.model.rouletteModel.RouletteFutureSpins[spinsToBeAdded - 1];
                 app.model.rouletteModel.secondsPassed = CalculateElapsedTimeToFillSpins();
             }
 

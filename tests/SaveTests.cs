@@ -136,6 +136,24 @@ public class SaveTests : GameTest
 	}
 
 	[Fact]
+	public void ARefillDueWhileClosedRestartsTheClockAtItsOwnDate ()
+	{
+		Start ();
+		Do ("click StartButton");
+		App.model.rouletteModel.spinsLeft = 44;
+		App.model.rouletteModel.startedTime = DateTime.Now.AddMinutes (-25);
+		DateTime next = DateTime.Now.AddMinutes (15);
+		RouletteSystem.SaveSpinsFuture (new List<DateTime> { DateTime.Now.AddMinutes (-5), next });
+
+		RouletteModel wheel = Resume ();
+		Do ("wait 2");
+		Assert.Equal ("49", Text ("SpinsLeftText"));
+		Assert.Equal (next.ToString (), string.Join (",", wheel.RouletteFutureSpins));
+		Assert.InRange (wheel.GetTimeUntilSpinFill (), 890, 900);
+		NoExceptions ();
+	}
+
+	[Fact]
 	public void NotificationIdsAreSavedAndLoadedOnResume ()
 	{
 		Start ();
