@@ -44,7 +44,7 @@ public class GuardiansHUDManager : MVCElement
             {
                 if(app.hudObjectReferences != null && !app.hudObjectReferences.imageStripeManager.tutorialImage.transform.parent.gameObject.activeInHierarchy)
                 {
-                    if(!app.hudObjectReferences.shopsHUDManager.isShopActive && !app.hudObjectReferences.shopsHUDManager.isStoreActive)
+                    if(!app.hudObjectReferences.shopsHUDManager.shop.isOpen && !app.hudObjectReferences.shopsHUDManager.wallet.isOpen)
                     {
                         if(SceneManager.GetActiveScene().name != "CheckPoint" && !app.hudObjectReferences.settingsHudManager.gameObject.activeInHierarchy)
                         {
@@ -61,7 +61,9 @@ public class GuardiansHUDManager : MVCElement
                 {
                     app.hudObjectReferences.imageStripeManager.CloseTutorial();
                     app.hudObjectReferences.settingsHudManager.ClosePanel();
-                    app.hudObjectReferences.shopsHUDManager.shop.ClosePanel();
+                    // Only an open wallet is closed: closing re-enables its button, which a spin keeps off.
+                    if(app.hudObjectReferences.shopsHUDManager.shop.isOpen)
+                        app.hudObjectReferences.shopsHUDManager.shop.ClosePanel();
                 }
 
                 if(SceneManager.GetActiveScene().name == "CheckPoint")

@@ -99,4 +99,19 @@ public class InterfaceTests : GameTest
 		Assert.Contains ("* anim YellowGuardian: Disappear", Do ("key T"));
 		NoExceptions ();
 	}
+
+	[Fact]
+	public void TheBackKeyClosesAnOpenWalletInGameplayAndKeepsTheApp ()
+	{
+		Start (seed: 1);
+		Do ("click StartButton", "click WalletButton");
+		Assert.NotNull (Text ("WalletTitle"));
+		Assert.DoesNotContain ("moveTaskToBack", Do ("key Escape", "wait 3"));
+		Assert.Null (Text ("WalletTitle"));
+		Assert.Contains ("SpinButton, WalletButton", GameConsole.Show ());
+		// Mid-spin the shops stay off.
+		Do ("click SpinButton", "wait 0.5", "key Escape");
+		Assert.DoesNotContain ("WalletButton", GameConsole.Show ());
+		NoExceptions ();
+	}
 }

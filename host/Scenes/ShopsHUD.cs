@@ -40,11 +40,8 @@ static class ShopsHUD
 		wallet.backButton = Kit.Button ("WalletBackButton", walletPanel.transform, wallet.ClosePanel, "");
 		shops.wallet = wallet;
 
-		// The old item shop: a panel with no button of its own, closed by the back key.
-		ShopPanel shop = Kit.Add<ShopPanel> ("ItemShop", managers);
-		shop.name = "shop";
-		shop.panel = Kit.Obj ("ItemShopPanel", popups, false);
-		shops.shop = shop;
+		// The shop the back key closes is the wallet.
+		shops.shop = wallet;
 
 		if (buySpins)
 			shops.buySpinsButton = Kit.Button ("BuySpinsButton", walletGroup.transform, null);
