@@ -84,6 +84,26 @@ public class CheckpointTests : GameTest
 	}
 
 	[Fact]
+	public void TheThirdCheckpointOpensAndReadyStartsStage4 ()
+	{
+		Start (seed: 3);
+		PlayerPrefsManager.StoreIntInMemory (WorldModelSave.currentCheckpoint.ToString (), 3, Files.BasePlayerPref);
+		Do ("click StartButton");
+		App.model.WorldModel.playerDistanceTravelledInCheckpoint = 17;
+		App.model.WorldModel.distanceUntilNextCheckpoint = 1;
+		Do ("click SpinButton", "wait 12");
+		Assert.Equal ("Leafy", Text ("RescuedGuardianName"));
+		Do ("click TapToContinueButton", "wait 8");
+		Assert.StartsWith ("scene: CheckPoint", GameConsole.Show ());
+
+		Do ("click ReadyButton", "wait 1.5");
+		Assert.Equal ("4 / Frozen Peaks", Text ("LevelTitle"));
+		Assert.Contains ("ProgressSlider: 0/21", GameConsole.Show ());
+		Assert.Equal (new[] { 6, 12, 18 }, App.model.WorldModel.checkPointBattlePositions);
+		NoExceptions ();
+	}
+
+	[Fact]
 	public void LevelFifteenShowsMaxAndBuysNoMore ()
 	{
 		StartOneBlockBeforeTheCheckpoint ();
