@@ -26,7 +26,10 @@ public class BattleController : MVCElement, InGamePlayNotifiable,RegistrableInGa
 	private void OnDisable ( )
 	{
 		if( app != null )
+		{
 			app.mvcStart -= MVCStart;
+			UnregisterInGameplayController(this);
+		}
 	}
 
 	public void MVCStart()
@@ -126,7 +129,7 @@ public class BattleController : MVCElement, InGamePlayNotifiable,RegistrableInGa
 
 	public void UnregisterInGameplayController(InGamePlayNotifiable inGamePlayController)
 	{
-	
+		app.controller.InGameController.inGameplayControllers.Remove(inGamePlayController);
 	}
 
 	public void AddToInGameplayControllerList(RegistrableInGameplayController controller){

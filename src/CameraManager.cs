@@ -42,9 +42,8 @@ public class CameraManager : MVCElement
     }
 
     /// <summary>
-    /// The timer advances 4x real time but is clamped to 1. This means secondsToUpdateCamera values
-    /// above 1 keep the loop running once the tween ends; it then exits only when canContinue is
-    /// false.
+    /// The timer advances 4x real time up to secondsToUpdateCamera; the tween itself ends when the
+    /// timer reaches 1, and the loop exits at secondsToUpdateCamera or when canContinue is false.
     /// </summary>
     public IEnumerator UpdateCameraStart()
     {
@@ -70,9 +69,9 @@ public class CameraManager : MVCElement
         while (_oneSecondTimer < secondsToUpdateCamera && canContinue)
         {
             _oneSecondTimer += Time.deltaTime*4f;
-            if (_oneSecondTimer > 1)
+            if (_oneSecondTimer > secondsToUpdateCamera)
             {
-                _oneSecondTimer = 1;
+                _oneSecondTimer = secondsToUpdateCamera;
             }
             Camera.main.fieldOfView = Mathf.Lerp(_initialFieldOfView, _distanceToZoom, _oneSecondTimer);
             transform.position = Vector3.Lerp(_initialCameraPosition, _positionToMove, _oneSecondTimer);
@@ -80,8 +79,11 @@ public class CameraManager : MVCElement
         }
         // The start-battle notification fires only after the tween ends or is interrupted.
         app.InGamePlayNotify("startBattleAnimation", null);
-        // Unlike the other tweens, this one does not clamp the index at 0, so it can go negative.
         currentCameraIndex--;
+        if (currentCameraIndex < 0)
+        {
+            currentCameraIndex = 0;
+        }
     }
 
     public IEnumerator UpdateCamera()

@@ -145,7 +145,7 @@ public class CheckpointHUDManager : MVCElement
         {
             Debug.Log("Level Up");
             upgradeHUD.LevelUp();
-            // Stored because the level-up data change runs half a second later in a coroutine.
+            // Read by the level-up coroutine, whose data change runs half a second later.
             currentLevelUpGuardianColor = upgradeHUD.guardianColor;
             LevelUpGuardians();
         }
@@ -176,6 +176,8 @@ public class CheckpointHUDManager : MVCElement
 
     IEnumerator LevelUpRoutine()
     {
+        // Kept here, since another colour's level-up within the wait changes the field.
+        GuardiansColors _levelUpGuardianColor = currentLevelUpGuardianColor;
         foreach (Animator skeleton in currentGuardianList)
         {
             skeleton.SetTrigger("LevelUp");
@@ -183,6 +185,7 @@ public class CheckpointHUDManager : MVCElement
         // Data and panels change only after the level-up animation has had half a second to play.
         yield return new WaitForSeconds(.5f);
 
+        currentLevelUpGuardianColor = _levelUpGuardianColor;
         LevelUpDataChanges();
         yield return null;
     }
@@ -307,10 +310,9 @@ public class CheckpointHUDManager : MVCElement
     void UpdateYellowPanel()
     {
         int _upgradeCurrentLevel = app.model.GuardiansModel.yellowGuardian.progression.CurrentLevel;
-        // Yellow guardian cost and threshold also come from the guardian2 tables, although its
-        // power uses guardian1.
-        int _cost = app.model.InGameplayModel.jsonData.gameData.guardian2FruitCost[_upgradeCurrentLevel];
-        int _howManyFruitsToUpgrade = app.model.InGameplayModel.jsonData.gameData.guardian2FruitsToUpgrade[_upgradeCurrentLevel];
+        // Yellow guardian cost, threshold and power come from the guardian1 tables.
+        int _cost = app.model.InGameplayModel.jsonData.gameData.guardian1FruitCost[_upgradeCurrentLevel];
+        int _howManyFruitsToUpgrade = app.model.InGameplayModel.jsonData.gameData.guardian1FruitsToUpgrade[_upgradeCurrentLevel];
         int _attackDamage = app.model.InGameplayModel.jsonData.gameData.guardian1Power[_upgradeCurrentLevel];
 
         yellowHUD.SetAttackValueText(_attackDamage);

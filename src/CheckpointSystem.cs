@@ -39,6 +39,7 @@ public abstract class CheckpointSystem : Utils
         if(!ES2.Exists("timeEnteredCheckPoint"))
         {
             app.model.WorldModel.timeEnteredCheckPoint = DateTime.Now;
+            return false;
         }
         app.model.WorldModel.timeEnteredCheckPoint = DateTime.Parse(PlayerPrefsManager.GetStringInMemory("timeEnteredCheckPoint", Files.GameData));
         DateTime dummy = app.model.WorldModel.timeEnteredCheckPoint.AddDays(1);

@@ -23,7 +23,10 @@ public class EnemyController : MVCElement,InGamePlayNotifiable,RegistrableInGame
 	private void OnDisable ( )
 	{
 		if( app != null )
+		{
 			app.mvcStart -= MVCStart;
+			UnregisterInGameplayController(this);
+		}
 	}
 	public void MVCStart()
 	{
@@ -168,8 +171,8 @@ public class EnemyController : MVCElement,InGamePlayNotifiable,RegistrableInGame
 
 		SoundManagerModel.instance.PlaySoundEffect ("EnemyTakeHit");
 
-		// A win is signalled at HP of 0 or below. Later hits in the same turn can signal it again.
-		if (app.model.enemyModel.HP <= 0) 
+		// A win is signalled once, by the hit that brings HP to 0 or below.
+		if (app.model.enemyModel.HP <= 0 && app.model.enemyModel.HP + amount > 0) 
 		{
 			app.InGamePlayNotify ("playerWin", null);
 			app.view.enemyView.Lose();
@@ -211,7 +214,7 @@ public class EnemyController : MVCElement,InGamePlayNotifiable,RegistrableInGame
 
 	public void UnregisterInGameplayController(InGamePlayNotifiable inGamePlayController)
 	{
-
+		app.controller.InGameController.inGameplayControllers.Remove(inGamePlayController);
 	}
 
 	public void AddToInGameplayControllerList(RegistrableInGameplayController controller)

@@ -164,9 +164,8 @@ public class EnemyView : MVCElement
             transform.position.y + (hpDelta * app.model.InGameplayModel.jsonData.gameData.enemyPositionPerHP), 0);
         float _xPos = transform.position.x + (this.app.model.enemyModel.InitialHp * 0.1f);
 
-        // The eased y is clamped to the range 3 to 10. d is fixed at 1, so if TurnDuration is over
-        // 1 the curve keeps approaching the target past t = 1, and at exactly t = 1 it jumps to
-        // the target.
+        // The eased y is clamped to the range 3 to 10. d is TurnDuration, so the curve reaches
+        // the target when the turn ends.
         while (_oneSecondTimer < app.model.BattleModel.TurnDuration)
         {
 
@@ -177,7 +176,7 @@ public class EnemyView : MVCElement
             }
             
             float _yPos = Mathf.Clamp(ExpoIn(_oneSecondTimer,
-                _currentEnemyPosition.y, _newEnemyPosition.y - _currentEnemyPosition.y, 1f), 3, 10);
+                _currentEnemyPosition.y, _newEnemyPosition.y - _currentEnemyPosition.y, app.model.BattleModel.TurnDuration), 3, 10);
 
             transform.position = new Vector3(
                 transform.position.x,

@@ -117,7 +117,7 @@ public abstract class FightSystem : Utils
         futurePlayerModel.PowerUpsExpertise = playerModel.PowerUpsExpertise;
         futurePlayerModel.PistolReloadTime = playerModel.PistolReloadTime;
         futurePlayerModel.PistolDamage = playerModel.PistolDamage;
-        futurePlayerModel.PowerUpsExpertise = playerModel.PowerUpsExpertise;
+        futurePlayerModel.pistolExpertise = playerModel.pistolExpertise;
         futurePlayerModel.difficultyModel = new FutureDifficultyModel();
         futurePlayerModel.difficultyModel.fightsToIncreaseZombiesInWave = playerModel.difficultyModel.fightsToIncreaseZombiesInWave;
         futurePlayerModel.difficultyModel.fightsToIncreaseTimeBetweenInFight = playerModel.difficultyModel.fightsToIncreaseTimeBetweenInFight;

@@ -22,7 +22,10 @@ public class GuardiansController : MVCElement,InGamePlayNotifiable,RegistrableIn
 	private void OnDisable ( )
 	{
 		if( app != null )
+		{
 			app.mvcStart -= MVCStart;
+			UnregisterInGameplayController(this);
+		}
 	}
 	public void MVCStart()
 	{
@@ -360,7 +363,7 @@ public class GuardiansController : MVCElement,InGamePlayNotifiable,RegistrableIn
 
 	public void UnregisterInGameplayController(InGamePlayNotifiable inGamePlayController)
 	{
-
+		app.controller.InGameController.inGameplayControllers.Remove(inGamePlayController);
 	}
 
 	public void AddToInGameplayControllerList(RegistrableInGameplayController controller)

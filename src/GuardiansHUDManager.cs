@@ -46,7 +46,7 @@ public class GuardiansHUDManager : MVCElement
                 {
                     if(!app.hudObjectReferences.shopsHUDManager.shop.isOpen && !app.hudObjectReferences.shopsHUDManager.wallet.isOpen)
                     {
-                        if(SceneManager.GetActiveScene().name != "CheckPoint" && !app.hudObjectReferences.settingsHudManager.gameObject.activeInHierarchy)
+                        if(Application.platform == RuntimePlatform.Android && SceneManager.GetActiveScene().name != "CheckPoint" && !app.hudObjectReferences.settingsHudManager.gameObject.activeInHierarchy)
                         {
                             // Sends the app to the background on Android only when no tutorial,
                             // shop, settings or checkpoint screen is open to close instead.

@@ -231,7 +231,6 @@ public class GuardiansModel : MVCElement
 			this.Guardians[currentIndex].guardianColor = guardian.guardianColor;
 			this.Guardians[currentIndex].GuardianNumber = guardian.GuardianNumber;
 			this.Guardians[currentIndex].isEnabled = true;
-			this.currentActiveGuardians++;
 		}
 		else if (currentIndex < 3)
 		{

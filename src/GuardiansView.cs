@@ -178,11 +178,9 @@ public class GuardiansView : MVCElement {
                     _oneSecondTimer = app.model.BattleModel.TurnDuration;
                 }
 
-                // Duration 1 is passed rather than TurnDuration, so the path reaches the target
-                // only when TurnDuration is 1; with TurnDuration 2 the clamped time 2 gives
-                // progress 4, overshooting.
-                float _xPos = InQuadratic(_oneSecondTimer, _startPosition.x, _endPosition.x - _startPosition.x, 1.0f);
-                float _yPos = InQuadratic(_oneSecondTimer, _startPosition.y, _endPosition.y - _startPosition.y, 1.0f);
+                // The path takes TurnDuration, so it reaches the target when the turn ends.
+                float _xPos = InQuadratic(_oneSecondTimer, _startPosition.x, _endPosition.x - _startPosition.x, app.model.BattleModel.TurnDuration);
+                float _yPos = InQuadratic(_oneSecondTimer, _startPosition.y, _endPosition.y - _startPosition.y, app.model.BattleModel.TurnDuration);
                 
                 _projectile.transform.position = new Vector3(_xPos, _yPos, 0);
                 yield return null;

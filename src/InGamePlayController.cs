@@ -221,11 +221,11 @@ public partial class InGamePlayController : MVCElement, InGamePlayNotifiable
             }
         }
 
-        if (PlayerPrefsManager.Exists("CurrentCheckpointFirebase", Files.BasePlayerPref))
+        if (!PlayerPrefsManager.Exists("CurrentCheckpointFirebase", Files.BasePlayerPref))
         {
             PlayerPrefsManager.StoreIntInMemory("CurrentCheckpointFirebase", 0, Files.BasePlayerPref);
         }
-        if (app.model.WorldModel.currentCheckPoint != PlayerPrefsManager.GetIntInMemory(WorldModelSave.currentCheckpoint.ToString(), Files.BasePlayerPref))
+        if (app.model.WorldModel.currentCheckPoint != PlayerPrefsManager.GetIntInMemory("CurrentCheckpointFirebase", Files.BasePlayerPref))
         {
             Firebase.Analytics.FirebaseAnalytics.LogEvent("checkpoint",
                 "furthestReached",
@@ -484,7 +484,7 @@ public partial class InGamePlayController : MVCElement, InGamePlayNotifiable
             app.hudObjectReferences.imageStripeManager.LoadTutorialImages();
         }
 
-        if (PlayerPrefsManager.Exists("playerDistanceTravelledInCheckpoint", Files.CheckpointSave))
+        if (PlayerPrefsManager.Exists("playerDistanceTravelledInCheckpoint", Files.BasePlayerPref))
         {
             app.model.WorldModel.playerDistanceTravelledInCheckpoint = PlayerPrefsManager.GetIntInMemory("playerDistanceTravelledInCheckpoint", Files.BasePlayerPref);
         }

@@ -299,8 +299,10 @@ public class JSONReader
 			
 			app.model.GuardiansModel.Guardians [index].guardianColor = guardianColor;
 			app.model.GuardiansModel.Guardians [index].ammo = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansAmmo.ToString() + guardianColor.ToString() + "LastCheckpoint", Files.SaveGame);
-			app.model.GuardiansModel.Guardians [index].progression.CurrentLevel = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + guardianColor.ToString() + "LastCheckpoint", Files.SaveGame);
 			SetGuardianAttack (guardianColor, index);
+			// After SetGuardianAttack, so the checkpoint level lands on the shared progression.
+			app.model.GuardiansModel.Guardians [index].progression.CurrentLevel = PlayerPrefsManager.GetIntInMemory (GuardiansModelSave.guardiansLevel.ToString() + guardianColor.ToString() + "LastCheckpoint", Files.SaveGame);
+			app.model.GuardiansModel.Guardians [index].attackDamage = app.model.GuardiansModel.GetGuardianAttackPower (guardianColor);
 		} 
 		
 		
@@ -464,7 +466,7 @@ public class JSONReader
 		PopulateSlice("Gold5", gameData.rouletteChance[0].goldTier5,PlayerPrefsManager.GetIntInMemory ("Gold5ValueLastCheckpoint",Files.SaveGame));
 		
 		app.model.rouletteModel.rouletteReference.ChangeSliceChance("Wish",PlayerPrefsManager.GetIntInMemory ("WishValueLastCheckpoint",Files.SaveGame));
-		app.model.rouletteModel.rouletteReference.ChangeSliceChance("Guardians",PlayerPrefsManager.GetIntInMemory ("GuardiansValueLastCheckpoint",Files.SaveGame));
+		app.model.rouletteModel.rouletteReference.ChangeSliceChance("Guardian",PlayerPrefsManager.GetIntInMemory ("GuardiansValueLastCheckpoint",Files.SaveGame));
 		
 		app.model.rouletteModel.rouletteReference.ChangeSliceChance("MoreSpins",PlayerPrefsManager.GetIntInMemory ("MoreSpinsValueLastCheckpoint",Files.SaveGame));
 	}

@@ -30,6 +30,7 @@ public class PlayerController: MVCElement, InGamePlayNotifiable , RegistrableInG
 		// guarded.
 		if (app != null) {			
 			app.mvcStart -= MVCStart;
+			UnregisterInGameplayController (this);
 
 		}
 	}
@@ -432,6 +433,7 @@ public class PlayerController: MVCElement, InGamePlayNotifiable , RegistrableInG
 
 	public void UnregisterInGameplayController (InGamePlayNotifiable inGamePlayController)
 	{
+		app.controller.InGameController.inGameplayControllers.Remove (inGamePlayController);
 	}
 
 	public void AddToInGameplayControllerList (RegistrableInGameplayController controller)

@@ -55,7 +55,7 @@ public abstract class RealTimeFightSystem : Utils
     {
         //reset number of battles
 		if
-            ( app.model.WorldModel.fightsToIncreaseTimeBetweenInFight == 0)
+            ( app.model.WorldModel.fightsToIncreaseTimeBetweenInFight >= app.model.PlayerModel.difficultyModel.fightsToIncreaseTimeBetweenInFight)
             
 		{
             app.model.WorldModel.fightsToIncreaseTimeBetweenInFight = 0;

@@ -97,7 +97,7 @@ public class StoreManager : IStoreListener
 		if ( guardianColor == GuardiansColors.blue )
 			cost = gameData.guardian2FruitCost [ app.model.GuardiansModel.blueGuardian.progression.CurrentLevel ];
 		else if ( guardianColor == GuardiansColors.yellow )
-			cost = gameData.guardian2FruitCost [ app.model.GuardiansModel.yellowGuardian.progression.CurrentLevel ];
+			cost = gameData.guardian1FruitCost [ app.model.GuardiansModel.yellowGuardian.progression.CurrentLevel ];
 		else
 			cost = gameData.guardian3FruitCost [ app.model.GuardiansModel.greenGuardian.progression.CurrentLevel ];
 

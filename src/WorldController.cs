@@ -23,7 +23,8 @@ public class WorldController : MVCElement, InGamePlayNotifiable, RegistrableInGa
 
     private void OnDisable()
     {
-
+        if (app != null)
+            UnregisterInGameplayController(this);
     }
 
     #endregion
@@ -251,7 +252,7 @@ public class WorldController : MVCElement, InGamePlayNotifiable, RegistrableInGa
 
     public void UnregisterInGameplayController(InGamePlayNotifiable inGamePlayController)
     {
-
+        app.controller.InGameController.inGameplayControllers.Remove(inGamePlayController);
     }
 
     public void AddToInGameplayControllerList(RegistrableInGameplayController controller)

@@ -35,6 +35,19 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void ACameraTweenSetLongerThanASecondStillStartsTheBattle ()
+	{
+		Start (seed: 1);
+		Do ("click StartButton");
+		Object.FindObjectOfType<CameraManager> ().secondsToUpdateCamera = 2;
+		for (int i = 0; i < 4; i++)
+			Do ("click SpinButton", "wait 5");
+		Do ("wait 6");
+		Assert.Contains ("* anim EnemySpine: Lose", Do ("click ShootButton 100"));
+		NoExceptions ();
+	}
+
+	[Fact]
 	public void HoldingTheEnemyOffUntilTheTimeRunsOutPaysTwoHundred ()
 	{
 		int jackpot = ToFirstBattle ();

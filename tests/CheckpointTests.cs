@@ -47,22 +47,22 @@ public class CheckpointTests : GameTest
 	{
 		ReachTheCheckpointScene ();
 		App.model.PlayerModel.playerWallet.GetCurrencyByEnum (CurrencyType.Fruit).SetFunds (200);
-		Assert.Equal ("60", Text ("YellowUpgradeButtonLabel"));
+		Assert.Equal ("50", Text ("YellowUpgradeButtonLabel"));
 
 		Do ("click YellowUpgradeButton");
-		Assert.Equal (140, Wallet ());
+		Assert.Equal (150, Wallet ());
 		Assert.Contains ("YellowUpgradeBar: 1/3", GameConsole.Show ());
 
 		Do ("click YellowUpgradeButton", "click YellowUpgradeButton", "wait 3");
-		Assert.Equal (20, Wallet ());
-		Assert.Equal ("20", Text ("WalletValue"));
+		Assert.Equal (50, Wallet ());
+		Assert.Equal ("50", Text ("WalletValue"));
 		Assert.Equal (1, App.model.GuardiansModel.yellowGuardian.progression.CurrentLevel);
 		Assert.Equal ("5", Text ("YellowAttack"));
-		Assert.Equal ("120", Text ("YellowUpgradeButtonLabel"));
+		Assert.Equal ("100", Text ("YellowUpgradeButtonLabel"));
 		Assert.Contains ("YellowUpgradeBar: 0/3", GameConsole.Show ());
 
 		Do ("click YellowUpgradeButton");
-		Assert.Equal (20, Wallet ());
+		Assert.Equal (50, Wallet ());
 		Assert.Contains ("YellowUpgradeBar: 0/3", GameConsole.Show ());
 		NoExceptions ();
 	}
@@ -115,9 +115,9 @@ public class CheckpointTests : GameTest
 		Do ("wait 3");
 		Assert.Equal (15, App.model.GuardiansModel.yellowGuardian.progression.CurrentLevel);
 		Assert.Equal ("MAX", Text ("YellowUpgradeButtonLabel"));
-		Assert.Equal (10000 - 7 * 900, Wallet ());
+		Assert.Equal (10000 - 7 * 750, Wallet ());
 		Do ("click YellowUpgradeButton");
-		Assert.Equal (10000 - 7 * 900, Wallet ());
+		Assert.Equal (10000 - 7 * 750, Wallet ());
 		NoExceptions ();
 	}
 

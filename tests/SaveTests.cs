@@ -57,7 +57,7 @@ public class SaveTests : GameTest
 		int spins = App.model.rouletteModel.spinsLeft;
 
 		Assert.Contains ("* scene CheckPoint", Start ());
-		Assert.Equal ("520", Text ("WalletValue"));
+		Assert.Equal ("550", Text ("WalletValue"));
 		Assert.Equal ("5", Text ("YellowAttack"));
 		Assert.Equal ("8", Text ("BlueAttack"));
 		Assert.Contains ("YellowAmmoBar: 7/10", GameConsole.Show ());
@@ -67,7 +67,7 @@ public class SaveTests : GameTest
 		Assert.Contains ("ProgressSlider: 0/15", GameConsole.Show ());
 		Assert.Equal ("75", Text ("Gold1Value"));
 		Assert.Equal ("10/10", Text ("YellowAmmoBar"));
-		Assert.Equal ("20", Text ("WalletValue"));
+		Assert.Equal ("50", Text ("WalletValue"));
 		Assert.Equal (spins.ToString (), Text ("SpinsLeftText"));
 		Assert.Equal (jackpot, App.model.InGameplayModel.piggyBank);
 		Assert.Equal (1, App.model.GuardiansModel.yellowGuardian.progression.CurrentLevel);

@@ -24,6 +24,22 @@ public class SpinTests : GameTest
 	}
 
 	[Fact]
+	public void ControllersSwitchedOffAndOnHandleTheSpinOnce ()
+	{
+		Start (seed: 2);
+		Do ("click StartButton");
+		foreach (string name in new[] { "PlayerController", "WorldController", "GuardiansController", "BattleController", "EnemyController" }) {
+			UnityEngine.GameObject controller = UnityEngine.GameObject.Find (name);
+			controller.SetActive (false);
+			controller.SetActive (true);
+		}
+		Do ("wait 0.1", "click SpinButton", "wait 6");
+		Assert.Equal ("500", Text ("WalletValue"));
+		Assert.Equal ("1/12", Text ("ProgressSlider"));
+		NoExceptions ();
+	}
+
+	[Fact]
 	public void MoreSpinsWishAndGoldSlicesPayOut ()
 	{
 		Start (seed: 38);
