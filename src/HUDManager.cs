@@ -231,9 +231,8 @@ public class HUDManager : MVCElement
         while(_timer < _timeLimit)
         {
             _timer += Time.deltaTime;
-            // Lerp clamps its factor to 0..1, so the shown value reaches endValue after one second
-            // and holds for the rest of the duration.
-            textToUpdate.text = Mathf.FloorToInt(Mathf.Lerp((float)initialValue, (float)endValue, _timer)).ToString();
+            // The factor is the share of the duration passed, so the count ends with it.
+            textToUpdate.text = Mathf.FloorToInt(Mathf.Lerp((float)initialValue, (float)endValue, _timer / _timeLimit)).ToString();
             yield return null;
         }
         textToUpdate.text = endValue.ToString();

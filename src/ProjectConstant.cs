@@ -37,7 +37,7 @@ public static class ProjectConstant
 		public const string furthestReached = "furthestReached";
 
 		public const string timesRewardedStardust = "timesRewardedStardust";
-		public const string currentStardustAmmount = "timesRewardedStardust";
+		public const string currentStardustAmmount = "currentStardustAmount";
 		public const string timesRewardedSpins = "timesRewardedSpins";
 		public const string outOfSpins = "outOfSpins";
 

@@ -18,8 +18,7 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 	#region delegates
 
 	/// <summary>
-	/// UpgradeRoulette adds to this on every call and never removes from it, so the handler list
-	/// grows with each checkpoint.
+	/// UpgradeRoulette sets this on every call, so the handler runs once per upgrade.
 	/// </summary>
 	event Action rouletteUpgradeDelegate;
 
@@ -172,10 +171,8 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 		#region Save Data
 
 		case "save.player.stopped":
-			// The stored value is one less than the incremented counter, which matches the count
-			// before this increment.
-			rouletteModel.spinsPerSession++;
-			PlayerPrefsManager.StoreIntInMemory ("spinsPerSession", rouletteModel.spinsPerSession - 1);
+			// Stores the count as it is; the counter goes up only when the wheel stops.
+			PlayerPrefsManager.StoreIntInMemory ("spinsPerSession", rouletteModel.spinsPerSession);
 			break;
 
 		#endregion
@@ -484,7 +481,7 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 		rouletteView.rouletteFX.PlayFX ("upgrade");
 		SoundManagerModel.instance.PlaySoundEffect ("RouletteUpgrade");
 
-		rouletteUpgradeDelegate += RouletteUpgradeAnimate;
+		rouletteUpgradeDelegate = RouletteUpgradeAnimate;
 		// Cycles through the five gold slices by checkpoint: checkpoint 1 picks Gold1, 5 picks
 		// Gold5, and 6 goes back to Gold1. A checkpoint of 0 gives 0 here, and no case below
 		// matches it.
@@ -550,7 +547,7 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 		if (!IsAnyShopOpen ()) {
 			// Simplifies to: no battle is coming, or the battle has ended. The button also stays
 			// locked while any shop is open.
-			if ((rouletteModel.isBattleAproaching && !app.model.WorldModel.battleEnded) || !rouletteModel.isBattleAproaching) {
+			if ((rouletteModel.isBattleAproaching && app.model.WorldModel.battleEnded) || !rouletteModel.isBattleAproaching) {
 				rouletteModel.spinRouletteButton.interactable = true;
 				rouletteModel.spinRouletteButton.GetComponent<Image> ().color = Color.white;
 			}

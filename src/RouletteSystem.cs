@@ -125,9 +125,9 @@ public abstract class RouletteSystem : Utils
             var minutes = remainTime / 60;
 
             app.model.rouletteModel.startedTime = DateTime.Now;
-            // Adds one fewer entry than the number of rounds, starting 1200 s from now or from the
-            // last existing entry.
-            for (int i = 0; i < numberOfRoundsForCompleteSpins - 1; i++)
+            // Adds the entries the schedule lacks, one per round, starting 1200 s from now or from
+            // the last existing entry.
+            for (int i = app.model.rouletteModel.RouletteFutureSpins.Count; i < numberOfRoundsForCompleteSpins; i++)
             {
                 if (app.model.rouletteModel.RouletteFutureSpins.Count == 0)
                 {

@@ -20,8 +20,8 @@ public class ScenesManager : MVCElement
     void Start()
     {
         SetCurrentScene();
-        // Start subscribes Testando, and StartScene subscribes it again. Each extra subscription
-        // makes Testando run one more time per load, which moves lastScene forward again.
+        // Start subscribes Testando; StartScene removes it before subscribing, so it runs once per
+        // load.
         SceneManager.sceneLoaded += Testando;
     }
     private void OnDisable()
@@ -32,6 +32,7 @@ public class ScenesManager : MVCElement
     public void StartScene()
     {
         app.mvcStart.Invoke();
+        SceneManager.sceneLoaded -= Testando;
         SceneManager.sceneLoaded += Testando;
     }
 

@@ -226,9 +226,8 @@ public class ShopsHUDManager : MVCElement
 		while ( _timer < _timeLimit )
 		{
 			_timer += Time.deltaTime;
-			// The lerp uses raw elapsed seconds as its fraction, so the text reaches the end value
-			// after one second and holds it for any remaining time.
-			textToUpdate.text = ( Mathf.FloorToInt ( Mathf.Lerp ( ( float )initialValue, ( float )endValue, _timer ) ) ).ToString ();
+			// The fraction is the share of the duration passed, so the count ends with it.
+			textToUpdate.text = ( Mathf.FloorToInt ( Mathf.Lerp ( ( float )initialValue, ( float )endValue, _timer / _timeLimit ) ) ).ToString ();
 			yield return null;
 		}
 

@@ -104,7 +104,7 @@ public class SoundManagerModel : MonoBehaviour
 
 	public void StopBGMusic()
 	{
-		if (this.currentBGMusic.isPlaying)
+		if (this.currentBGMusic != null && this.currentBGMusic.isPlaying)
 		{
 			base.StartCoroutine(this.AudioFadeOut(this.currentBGMusic));
 		}
@@ -136,16 +136,18 @@ public class SoundManagerModel : MonoBehaviour
 
 	/// <summary>
 	/// Falls by 0.5 per second, so fading from 0.5 takes about one second. The source is then
-	/// stopped but not destroyed.
+	/// stopped but not destroyed; the loop checks for null because the source may be destroyed
+	/// while it fades.
 	/// </summary>
 	private IEnumerator AudioFadeOut(AudioSource audioSource)
 	{
-		while (audioSource.volume > 0f)
+		while (audioSource != null && audioSource.volume > 0f)
 		{
 			audioSource.volume -= Time.deltaTime * 0.5f;
 			yield return null;
 		}
-		audioSource.Stop();
+		if (audioSource != null)
+			audioSource.Stop();
 		yield break;
 	}
 

@@ -22,6 +22,7 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
         if (app != null)
         {
             app.mvcStart -= MVCStart;
+            app.controller.InGameController.inGameplayControllers.Remove(this);
         }
     }
 
@@ -37,8 +38,7 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
             yield return new WaitForEndOfFrame();
         }
 
-        // Registering adds this instance again on every enable, so repeated enable and disable
-        // cycles can leave duplicates in the list.
+        // Registering adds this instance on every enable; OnDisable removes it again.
         AddToInGameplayControllerList(this);
         app.mvcStart += MVCStart;
     }
@@ -82,6 +82,7 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
             case "buy.powerUps.expertise":
                 app.model.PlayerModel.GuardiansProgression.CurrentLevel += 1;
                 var powerUpItem = app.model.PlayerModel.GuardiansProgression.CurrentLevel;
+                PlayerPrefsManager.StoreInt("powerUpsProgression", powerUpItem);
                 goto case "createFutureTimelineInsideCheckpoint";
             case "buy.pistol.expertise":
                 app.model.PlayerModel.AttackProgression.CurrentLevel += 1;
@@ -253,7 +254,7 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
             videoTimes += 1;
             FirebaseAnalytics.LogEvent("rewardedVideos", new Parameter[]{
                  new Parameter("timesRewardedStardust", videoTimes),
-                 new Parameter("timesRewardedStardust", videoTimes)});
+                 new Parameter(ProjectConstant.FirebaseEventsPropertiesConst.currentStardustAmmount, (long)MVCApplication.instance.model.PlayerModel.playerWallet.GetCurrencyByEnum(CurrencyType.Junk).currencyFunds)});
             PlayerPrefsManager.StoreIntInMemory("rewardedVideoForStardust", videoTimes, Files.Player);
         }           
     }

@@ -21,7 +21,8 @@ public class TemplateControllerChild : MVCElement , InGamePlayNotifiable, Regist
 
     private void OnDisable()
     {
-
+        if (app != null)
+            app.controller.InGameController.inGameplayControllers.Remove(this);
     }
 
     #endregion
@@ -55,7 +56,7 @@ public class TemplateControllerChild : MVCElement , InGamePlayNotifiable, Regist
 
     /// <summary>
     /// Creates the hub list if it is null, then adds this controller. Calling it again adds the
-    /// controller again.
+    /// controller again; OnDisable removes it.
     /// </summary>
     public void AddToInGameplayControllerList(RegistrableInGameplayController controller)
     {

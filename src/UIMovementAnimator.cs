@@ -68,10 +68,10 @@ public class UIMovementAnimator : MonoBehaviour {
 			outOfScreenPosition = new Vector2(-localPosition.x - distance, objRect.localPosition.y);
 		} else if (direction == Direction.Up) {
 			distance = (objRect.rect.height * 1.2f);
-			outOfScreenPosition = new Vector2(objRect.localPosition.x, localPosition.x + distance);
+			outOfScreenPosition = new Vector2(objRect.localPosition.x, localPosition.y + distance);
 		} else if (direction == Direction.Down) {
 			distance = (objRect.rect.height * 1.2f);
-			outOfScreenPosition = new Vector2(objRect.localPosition.x, -localPosition.x - distance);
+			outOfScreenPosition = new Vector2(objRect.localPosition.x, -localPosition.y - distance);
 		} 
 		return outOfScreenPosition;
 	}

@@ -26,6 +26,13 @@ public class UpgradeHUD : MVCElement
 
 	private GameObject upgradeFXreference;
 
+	private void OnEnable ()
+	{
+		// A save stopped by deactivation runs again once the HUD is active.
+		if ( isSaveProcessStarted )
+			StartCoroutine ( SaveData () );
+	}
+
 	public void LoadSlotsData ()
 	{
 		this.LoadConsumed ();
@@ -227,8 +234,7 @@ public class UpgradeHUD : MVCElement
 			maxLevel = app.model.GuardiansModel.greenGuardian.progression.MaxLevel;
 		}
 
-		// The result depends only on reaching level 15.
-		return currentLevel >= 15;
+		return currentLevel >= maxLevel;
 	}
 
 	private bool GetCanUnlock ()

@@ -15,7 +15,13 @@ public class ButtonReloadScene : ButtonBase
 	{
 		// The load is asynchronous, so the subscription below runs before the scene is replaced.
 		SceneManager.LoadSceneAsync (SceneManager.GetActiveScene ().name, LoadSceneMode.Single);
+		AdsManager.OnVideoInterstitialClosed -= OnVideoInterstitialClosed;
 		AdsManager.OnVideoInterstitialClosed += OnVideoInterstitialClosed;
+	}
+
+	void OnDestroy ()
+	{
+		AdsManager.OnVideoInterstitialClosed -= OnVideoInterstitialClosed;
 	}
 
 	void OnVideoInterstitialClosed ()

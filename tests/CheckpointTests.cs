@@ -152,4 +152,18 @@ public class CheckpointTests : GameTest
 		Assert.Equal (100, wheel.GetSliceByName ("Gold2").GetSliceIntValue ());
 		NoExceptions ();
 	}
+
+	[Fact]
+	public void AnUpgradeHiddenBeforeItsSaveIsSavedWhenShownAgain ()
+	{
+		ReachTheCheckpointScene ();
+		App.model.PlayerModel.playerWallet.GetCurrencyByEnum (CurrencyType.Fruit).SetFunds (200);
+		Do ("click YellowUpgradeButton");
+		UnityEngine.GameObject panel = UnityEngine.GameObject.Find ("YellowUpgrade");
+		panel.SetActive (false);
+		panel.SetActive (true);
+		Do ("wait 0.5", "click YellowUpgradeButton", "wait 2");
+		Assert.Contains ("\"yellowExp\":2", System.IO.File.ReadAllText (System.IO.Path.Combine (SaveDir, "Model.json")));
+		NoExceptions ();
+	}
 }

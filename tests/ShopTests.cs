@@ -121,6 +121,13 @@ public class ShopTests : GameTest
 		Assert.Equal ("5", Text ("SpinsLeftText"));
 		Assert.Equal (wallet, Text ("WalletValue"));
 		Assert.Contains ("\"rewardedVideoForSpins\":1", File.ReadAllText (Path.Combine (SaveDir, "Player.json")));
+
+		UnityEngine.GameObject store = UnityEngine.Object.FindObjectOfType<StoreController> ().gameObject;
+		store.SetActive (false);
+		store.SetActive (true);
+		App.model.rouletteModel.spinsLeft = 0;
+		Do ("wait 1", "click SpinButton", "click WatchAdButton", "wait 3");
+		Assert.Equal ("5", Text ("SpinsLeftText"));
 		NoExceptions ();
 	}
 
@@ -137,7 +144,7 @@ public class ShopTests : GameTest
 
 		string output = Do ("click WatchAdButton", "wait 3");
 		Assert.Contains ("* particles JackpotParticles: play", output);
-		Assert.Contains ("timesRewardedStardust=1", output);
+		Assert.Contains ("timesRewardedStardust=1, currentStardustAmount=" + (wallet + 1000), output);
 		Assert.Equal ((wallet + 1000).ToString (), Text ("WalletValue"));
 		Assert.Equal (spins, App.model.rouletteModel.spinsLeft);
 		Assert.Contains ("\"rewardedVideoForStardust\":1", File.ReadAllText (Path.Combine (SaveDir, "Player.json")));

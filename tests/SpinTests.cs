@@ -144,6 +144,30 @@ public class SpinTests : GameTest
 		Assert.Equal (49, Wheel.spinsLeft);
 		Assert.Single (Wheel.RouletteFutureSpins);
 		Assert.Equal (0, Wheel.secondsPassed);
+
+		Wheel.spinsLeft = 47;
+		Wheel.RouletteFutureSpins.Clear ();
+		RouletteSystem.SetFutureSpinsFirstTime ();
+		Assert.Single (Wheel.RouletteFutureSpins);
+		Wheel.secondsPassed = Wheel.secondsToFillSpin - 1;
+		RouletteSystem.CheckNextSpinFill ();
+		Assert.Equal (50, Wheel.spinsLeft);
+		NoExceptions ();
+	}
+
+	[Fact]
+	public void AnAdWatchedOnTheWayToABattleLeavesTheWheelLocked ()
+	{
+		Start (seed: 2);
+		Do ("click StartButton");
+		for (int i = 0; i < 3; i++)
+			Do ("click SpinButton", "wait 7");
+		Wheel.spinsLeft = 1;
+		Do ("click SpinButton", "wait 4.05", "click WatchAdButton");
+		Assert.Equal (5, Wheel.spinsLeft);
+		Assert.DoesNotContain ("SpinButton", GameConsole.Show ());
+		Do ("wait 7", "click ShootButton 100", "wait 10");
+		Assert.Contains ("SpinButton", GameConsole.Show ());
 		NoExceptions ();
 	}
 }

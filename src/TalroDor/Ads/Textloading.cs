@@ -15,10 +15,9 @@ namespace TalroDor.Ads
 			text = GetComponent<Text> ();
 		}
 
-		private void Start ()
+		private void OnEnable ()
 		{
-			// Started only in Start, so once OnDisable stops it, re-enabling does not restart the
-			// animation.
+			// Started on every enable, so the animation that OnDisable stops starts again.
 			StartCoroutine (ChangeText ());
 		}
 
