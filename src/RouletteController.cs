@@ -31,7 +31,8 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 
 	void OnDisable ()
 	{
-
+		if (app != null)
+			UnregisterInGameplayController (this);
 	}
 		
 
@@ -581,6 +582,7 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 
 	public void UnregisterInGameplayController (InGamePlayNotifiable inGamePlayController)
 	{
+		app.controller.InGameController.inGameplayControllers.Remove (inGamePlayController);
 	}
 
 	public void AddToInGameplayControllerList (RegistrableInGameplayController controller)

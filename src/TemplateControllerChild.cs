@@ -22,7 +22,7 @@ public class TemplateControllerChild : MVCElement , InGamePlayNotifiable, Regist
     private void OnDisable()
     {
         if (app != null)
-            app.controller.InGameController.inGameplayControllers.Remove(this);
+            UnregisterInGameplayController(this);
     }
 
     #endregion
@@ -51,7 +51,7 @@ public class TemplateControllerChild : MVCElement , InGamePlayNotifiable, Regist
 
     public void UnregisterInGameplayController(InGamePlayNotifiable inGamePlayController)
     {
-
+        app.controller.InGameController.inGameplayControllers.Remove(inGamePlayController);
     }
 
     /// <summary>

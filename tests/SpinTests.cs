@@ -28,7 +28,7 @@ public class SpinTests : GameTest
 	{
 		Start (seed: 2);
 		Do ("click StartButton");
-		foreach (string name in new[] { "PlayerController", "WorldController", "GuardiansController", "BattleController", "EnemyController" }) {
+		foreach (string name in new[] { "PlayerController", "WorldController", "RouletteController", "GuardiansController", "BattleController", "EnemyController" }) {
 			UnityEngine.GameObject controller = UnityEngine.GameObject.Find (name);
 			controller.SetActive (false);
 			controller.SetActive (true);
