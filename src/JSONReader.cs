@@ -24,8 +24,7 @@ public class JSONReader
 		
 		// This returns only the streaming assets folder with a trailing slash. The filename
 		// argument is not appended, which is why the callers build the full path themselves.
-		string bla = Application.streamingAssetsPath + "/";
-		return bla;
+		return Application.streamingAssetsPath + "/";
 	}
 	
 	/// <summary>
@@ -63,11 +62,11 @@ public class JSONReader
 			//calls the function to start parsing all the JSON strings
 			ParseJSONDifficultySettings ();
 			
-			// Landing.Part2 is called only while the Loading scene is current. In any other scene
+			// Landing.OnJsonDataRead is called only while the Loading scene is current. In any other scene
 			// the "jsonDataReady" event raised inside the parse is the only signal.
 			if(app.scenesManager.currentScene == Scenes.Loading){ 
 				Landing _landing = MonoBehaviour.FindObjectOfType<Landing>();
-				_landing.Part2();
+				_landing.OnJsonDataRead();
 			}
 		} else {
 			app.InGamePlayNotify ("jsonDataReady");
@@ -109,8 +108,8 @@ public class JSONReader
 			// Debug walk over a parsed node. It logs each key and scalar and recurses into objects
 			// and arrays, without changing anything.
 			for (int i = 0; i < obj.list.Count; i++) {
-				string key = (string)obj.keys [i];
-				JSONObject j = (JSONObject)obj.list [i];
+				string key = obj.keys [i];
+				JSONObject j = obj.list [i];
 				Debug.Log ("key: " + key);
 				accessData (j);
 			}
@@ -519,7 +518,7 @@ public class JSONReader
 	public List<ChanceWeapon> ConvertJsonArrayToListComplex (string fieldName)
 	{
 		//make a list of the complex class
-		List<ChanceWeapon> dialogueReferencesListOutput = new List<ChanceWeapon> ();
+		List<ChanceWeapon> output = new List<ChanceWeapon> ();
 		// Both locals read the same node. The fieldName parameter is not used, and the key is
 		// fixed.
 		LgJsonNode json = gameData.GetNode<ChanceWeapon>("chanceWeapon");
@@ -528,15 +527,15 @@ public class JSONReader
 		
 		for (int i=0; i < 1; i++) {
 			
-			dialogueReferencesListOutput.Add (new ChanceWeapon ());
-						dialogueReferencesListOutput [i].weapon1 =  ConvertIntField(jsonDictionary, "weapon1");
-			dialogueReferencesListOutput [i].weapon2 =  ConvertIntField(jsonDictionary, "weapon2");
-			dialogueReferencesListOutput [i].weapon3 =  ConvertIntField(jsonDictionary, "weapon3");
+			output.Add (new ChanceWeapon ());
+						output [i].weapon1 =  ConvertIntField(jsonDictionary, "weapon1");
+			output [i].weapon2 =  ConvertIntField(jsonDictionary, "weapon2");
+			output [i].weapon3 =  ConvertIntField(jsonDictionary, "weapon3");
 			
 
 		}
 		//return the completed list
-		return dialogueReferencesListOutput;
+		return output;
 	}
 	/// <summary>
 	/// Builds the single RouletteChance entry from the fixed "roulette_chance" node. The fieldName
@@ -545,32 +544,32 @@ public class JSONReader
 	public List<RouletteChance> ConvertJsonArrayToListSliceChance (string fieldName)
 	{
 		//make a list of the complex class
-		List<RouletteChance> dialogueReferencesListOutput = new List<RouletteChance> ();
+		List<RouletteChance> output = new List<RouletteChance> ();
 		LgJsonNode json = gameData.GetNode<RouletteChance>("roulette_chance");
 		LgJsonDictionary jsonDictionary = gameData.GetNode<RouletteChance>("roulette_chance");
 		//if i was really smart I would do recursion instead of using the grossly hard coded for loop below. However, I am not, so this is here is the code to do that...
 		
 		for (int i=0; i < 1; i++) {
 			
-			dialogueReferencesListOutput.Add (new RouletteChance ());
-			dialogueReferencesListOutput [i].goldTier1 =  ConvertIntField(jsonDictionary, "goldTier1");
-			dialogueReferencesListOutput [i].goldTier2 =  ConvertIntField(jsonDictionary, "goldTier2");
-			dialogueReferencesListOutput [i].goldTier3 =  ConvertIntField(jsonDictionary, "goldTier3");
-			dialogueReferencesListOutput [i].goldTier4 =  ConvertIntField(jsonDictionary, "goldTier4");
-			dialogueReferencesListOutput [i].goldTier5 =  ConvertIntField(jsonDictionary, "goldTier5");
-			dialogueReferencesListOutput [i].wish0 =  ConvertIntField(jsonDictionary, "wish0");
-			dialogueReferencesListOutput [i].wish1 =  ConvertIntField(jsonDictionary, "wish1");
-			dialogueReferencesListOutput [i].wish2 =  ConvertIntField(jsonDictionary, "wish2");
-			dialogueReferencesListOutput [i].guardians0 =  ConvertIntField(jsonDictionary, "guardians0");
-			dialogueReferencesListOutput [i].guardians1 =  ConvertIntField(jsonDictionary, "guardians1");
-			dialogueReferencesListOutput [i].guardians2 =  ConvertIntField(jsonDictionary, "guardians2");
-			dialogueReferencesListOutput [i].moreSpins0 =  ConvertIntField(jsonDictionary, "moreSpins0");
-			dialogueReferencesListOutput [i].moreSpins1 =  ConvertIntField(jsonDictionary, "moreSpins1");
-			dialogueReferencesListOutput [i].moreSpins2 =  ConvertIntField(jsonDictionary, "moreSpins2");
+			output.Add (new RouletteChance ());
+			output [i].goldTier1 =  ConvertIntField(jsonDictionary, "goldTier1");
+			output [i].goldTier2 =  ConvertIntField(jsonDictionary, "goldTier2");
+			output [i].goldTier3 =  ConvertIntField(jsonDictionary, "goldTier3");
+			output [i].goldTier4 =  ConvertIntField(jsonDictionary, "goldTier4");
+			output [i].goldTier5 =  ConvertIntField(jsonDictionary, "goldTier5");
+			output [i].wish0 =  ConvertIntField(jsonDictionary, "wish0");
+			output [i].wish1 =  ConvertIntField(jsonDictionary, "wish1");
+			output [i].wish2 =  ConvertIntField(jsonDictionary, "wish2");
+			output [i].guardians0 =  ConvertIntField(jsonDictionary, "guardians0");
+			output [i].guardians1 =  ConvertIntField(jsonDictionary, "guardians1");
+			output [i].guardians2 =  ConvertIntField(jsonDictionary, "guardians2");
+			output [i].moreSpins0 =  ConvertIntField(jsonDictionary, "moreSpins0");
+			output [i].moreSpins1 =  ConvertIntField(jsonDictionary, "moreSpins1");
+			output [i].moreSpins2 =  ConvertIntField(jsonDictionary, "moreSpins2");
 			
 		}
 		//return the completed list
-		return dialogueReferencesListOutput;
+		return output;
 	}
 	/// <summary>
 	/// Builds the single base-prize entry. Each tier key missing from the node gives 0.
@@ -578,24 +577,24 @@ public class JSONReader
 	public List<RouletteValueGoldBase> ConvertJsonArrayToListRouletteValueGoldBase (string fieldName)
 	{
 		//make a list of the complex class
-		List<RouletteValueGoldBase> dialogueReferencesListOutput = new List<RouletteValueGoldBase> ();
+		List<RouletteValueGoldBase> output = new List<RouletteValueGoldBase> ();
 		LgJsonNode json = gameData.GetNode<RouletteValueGoldBase>("roulette_valueGoldBase");
 		LgJsonDictionary jsonDictionary = gameData.GetNode<RouletteValueGoldBase>("roulette_valueGoldBase");
 		//if i was really smart I would do recursion instead of using the grossly hard coded for loop below. However, I am not, so this is here is the code to do that...
 		
 		for (int i=0; i < 1; i++) {
 			
-			dialogueReferencesListOutput.Add (new RouletteValueGoldBase ());
-			dialogueReferencesListOutput [i].goldTier1 =  ConvertIntField(jsonDictionary, "goldTier1");
-			dialogueReferencesListOutput [i].goldTier2 =  ConvertIntField(jsonDictionary, "goldTier2");
-			dialogueReferencesListOutput [i].goldTier3 =  ConvertIntField(jsonDictionary, "goldTier3");
-			dialogueReferencesListOutput [i].goldTier4 =  ConvertIntField(jsonDictionary, "goldTier4");
-			dialogueReferencesListOutput [i].goldTier5 =  ConvertIntField(jsonDictionary, "goldTier5");
+			output.Add (new RouletteValueGoldBase ());
+			output [i].goldTier1 =  ConvertIntField(jsonDictionary, "goldTier1");
+			output [i].goldTier2 =  ConvertIntField(jsonDictionary, "goldTier2");
+			output [i].goldTier3 =  ConvertIntField(jsonDictionary, "goldTier3");
+			output [i].goldTier4 =  ConvertIntField(jsonDictionary, "goldTier4");
+			output [i].goldTier5 =  ConvertIntField(jsonDictionary, "goldTier5");
 
 			
 		}
 		//return the completed list
-		return dialogueReferencesListOutput;
+		return output;
 	}
 	/// <summary>
 	/// Builds the single prize-increment entry, with the same tier keys and 0 for any missing one.
@@ -603,24 +602,24 @@ public class JSONReader
 	public List<RouletteValueGoldIncrement> ConvertJsonArrayToListRouletteValueGoldIncrement (string fieldName)
 	{
 		//make a list of the complex class
-		List<RouletteValueGoldIncrement> dialogueReferencesListOutput = new List<RouletteValueGoldIncrement> ();
+		List<RouletteValueGoldIncrement> output = new List<RouletteValueGoldIncrement> ();
 		LgJsonNode json = gameData.GetNode<RouletteValueGoldIncrement>("roulette_valueGoldIncrement");
 		LgJsonDictionary jsonDictionary = gameData.GetNode<RouletteValueGoldIncrement>("roulette_valueGoldIncrement");
 		//if i was really smart I would do recursion instead of using the grossly hard coded for loop below. However, I am not, so this is here is the code to do that...
 		
 		for (int i=0; i < 1; i++) {
 			
-			dialogueReferencesListOutput.Add (new RouletteValueGoldIncrement ());
-			dialogueReferencesListOutput [i].goldTier1 =  ConvertIntField(jsonDictionary, "goldTier1");
-			dialogueReferencesListOutput [i].goldTier2 =  ConvertIntField(jsonDictionary, "goldTier2");
-			dialogueReferencesListOutput [i].goldTier3 =  ConvertIntField(jsonDictionary, "goldTier3");
-			dialogueReferencesListOutput [i].goldTier4 =  ConvertIntField(jsonDictionary, "goldTier4");
-			dialogueReferencesListOutput [i].goldTier5 =  ConvertIntField(jsonDictionary, "goldTier5");
+			output.Add (new RouletteValueGoldIncrement ());
+			output [i].goldTier1 =  ConvertIntField(jsonDictionary, "goldTier1");
+			output [i].goldTier2 =  ConvertIntField(jsonDictionary, "goldTier2");
+			output [i].goldTier3 =  ConvertIntField(jsonDictionary, "goldTier3");
+			output [i].goldTier4 =  ConvertIntField(jsonDictionary, "goldTier4");
+			output [i].goldTier5 =  ConvertIntField(jsonDictionary, "goldTier5");
 			
 			
 		}
 		//return the completed list
-		return dialogueReferencesListOutput;
+		return output;
 	}
 
 	
@@ -668,7 +667,7 @@ public class JSONReader
 
 	public float ConvertFloatField (string fieldName)
 	{
-		float outputField = gameData.GetValue (fieldName, (float)0.0f);
+		float outputField = gameData.GetValue (fieldName, 0.0f);
 		return outputField;
 	}
 	
@@ -691,7 +690,7 @@ public class JSONReader
 	
 	public float ConvertFloatField (LgJsonDictionary node, string fieldName)
 	{
-		float outputField = node.GetValue (fieldName, (float)0.0f);
+		float outputField = node.GetValue (fieldName, 0.0f);
 		return outputField;
 	}
 	
@@ -713,9 +712,9 @@ public class JSONReader
 		return outputField;
 	}
 	
-	public string ConvertStringField (LgJsonDictionary teste, string fieldName)
+	public string ConvertStringField (LgJsonDictionary node, string fieldName)
 	{
-		string outputField = teste.GetValue (fieldName, "field not found");
+		string outputField = node.GetValue (fieldName, "field not found");
 		return outputField;
 	}
 

@@ -10,7 +10,7 @@ public class Landing : MVCElement
     public Text loadingText;
     public PersistencesInstantiator persistences;
     private bool isOnCheckpoint;
-    GameStates isNewGame;
+    GameStates savedGameState;
 
     private void Awake()
     {
@@ -24,12 +24,12 @@ public class Landing : MVCElement
         app.ConfigLanguage();
         loadingText.SetTextWithLocalizationKey("loading");
 
-        // Scene routing is not done here; Part2 is expected to be called once the JSON read
+        // Scene routing is not done here; OnJsonDataRead is expected to be called once the JSON read
         // completes.
         FillJsonData();
     }
 
-    public void Part2()
+    public void OnJsonDataRead()
     {
         CheckDestinationScene();
     }
@@ -45,14 +45,14 @@ public class Landing : MVCElement
         isOnCheckpoint = PlayerPrefsManager.GetBoolInMemory("isOnCheckpoint");
         // The stored int is cast straight to GameStates, so its value must match the enum
         // ordering.
-        isNewGame = (GameStates)PlayerPrefsManager.GetIntInMemory(Basics.GameState.ToString(), Files.BasePlayerPref);
-        if (isNewGame == GameStates.NewGame)
+        savedGameState = (GameStates)PlayerPrefsManager.GetIntInMemory(Basics.GameState.ToString(), Files.BasePlayerPref);
+        if (savedGameState == GameStates.NewGame)
         {
             app.scenesManager.hasMainMenu = true;
             app.scenesManager.SetNextScene(Scenes.Gameplay);
             app.scenesManager.LoadNextScene();
         }
-        else if (isNewGame == GameStates.Checkpoint)
+        else if (savedGameState == GameStates.Checkpoint)
         {
             // hasMainMenu is left as it was on this branch.
             app.model.InGameplayModel.jsonData.PopulatePlayerModel();

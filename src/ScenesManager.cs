@@ -20,27 +20,27 @@ public class ScenesManager : MVCElement
     void Start()
     {
         SetCurrentScene();
-        // Start subscribes Testando; StartScene removes it before subscribing, so it runs once per
+        // Start subscribes OnSceneLoaded; StartScene removes it before subscribing, so it runs once per
         // load.
-        SceneManager.sceneLoaded += Testando;
+        SceneManager.sceneLoaded += OnSceneLoaded;
     }
     private void OnDisable()
     {
-        SceneManager.sceneLoaded -= Testando;
+        SceneManager.sceneLoaded -= OnSceneLoaded;
 
     }
     public void StartScene()
     {
         app.mvcStart.Invoke();
-        SceneManager.sceneLoaded -= Testando;
-        SceneManager.sceneLoaded += Testando;
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneLoaded += OnSceneLoaded;
     }
 
     /// <summary>
     /// lastScene must be captured before SetCurrentScene overwrites currentScene, or the transition
     /// check in GameplayActions compares a scene with itself.
     /// </summary>
-    public void Testando(Scene scene, LoadSceneMode m)
+    public void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         lastScene = currentScene;
         SetCurrentScene();
