@@ -63,14 +63,14 @@ public class BattleHUDManager : MVCElement
         float _percentage = app.model.enemyModel.HP * 0.01f;
         float _convertedFinalValue = Mathf.LerpAngle(minRotation, maxRotation, _percentage);
         float _timer = 0;
-        float _elapsedTime = 1f;
-        float acceleration = battleHUDEasing.Evaluate(_timer / _elapsedTime);
+        float _duration = 1f;
+        float acceleration = battleHUDEasing.Evaluate(_timer / _duration);
 
-        while (_timer <= _elapsedTime)
+        while (_timer <= _duration)
         {
             // The 1.2 factor makes the sweep finish in about 0.83 seconds instead of one.
             _timer += Time.deltaTime * 1.2f;
-            acceleration = battleHUDEasing.Evaluate(_timer / _elapsedTime);
+            acceleration = battleHUDEasing.Evaluate(_timer / _duration);
 
             float newZ = Mathf.Lerp(lastPointerRotation, _convertedFinalValue, acceleration);
             pointerRect.transform.rotation = Quaternion.Euler(0, 0, newZ);

@@ -565,9 +565,9 @@ public class RouletteController : MVCElement, InGamePlayNotifiable , Registrable
 	}
 
 	bool IsAnyShopOpen(){
-		bool guardSt = app.hudObjectReferences.guardianHUDmanager.isOpen;
-		bool shopSt = app.hudObjectReferences.shopsHUDManager.wallet.isOpen;
-		if (guardSt || shopSt) {
+		bool guardianPanelOpen = app.hudObjectReferences.guardianHUDmanager.isOpen;
+		bool walletOpen = app.hudObjectReferences.shopsHUDManager.wallet.isOpen;
+		if (guardianPanelOpen || walletOpen) {
 			return true;
 		} else {
 			return false;

@@ -15,7 +15,7 @@ public abstract class RouletteSystem : Utils
     {
         if (app.model.rouletteModel.spinsLeft < 50)
         {
-            CanCountSpin();
+            CountSecondPassed();
 
             if (app.model.rouletteModel.secondsPassed >= app.model.rouletteModel.secondsToFillSpin)
             {
@@ -30,7 +30,7 @@ public abstract class RouletteSystem : Utils
         }
     }
 
-    private static void CanCountSpin()
+    private static void CountSecondPassed()
     {
         app.model.rouletteModel.secondsPassed++;
     }
@@ -113,8 +113,8 @@ public abstract class RouletteSystem : Utils
         {
             double numberOfRoundsForCompleteSpins = Mathf.Ceil(spinsDifference / 5f);
 
-            int number = (int)Mathf.Ceil(spinsDifference / 5f);
-            DateTime newTime = DateTime.Now.Subtract(new TimeSpan(0, number * 20, 0));
+            int roundsToFill = (int)Mathf.Ceil(spinsDifference / 5f);
+            DateTime newTime = DateTime.Now.Subtract(new TimeSpan(0, roundsToFill * 20, 0));
 
             double remainTime = 1200;
 
@@ -131,9 +131,8 @@ public abstract class RouletteSystem : Utils
             {
                 if (app.model.rouletteModel.RouletteFutureSpins.Count == 0)
                 {
-                    var start = app.model.rouletteModel.startedTime;
-                    var d = start.Add(new TimeSpan(0, Convert.ToInt32(minutes), Convert.ToInt32(seconds)));
-                    app.model.rouletteModel.RouletteFutureSpins.Add(d);
+                    var firstRefillTime = app.model.rouletteModel.startedTime.Add(new TimeSpan(0, Convert.ToInt32(minutes), Convert.ToInt32(seconds)));
+                    app.model.rouletteModel.RouletteFutureSpins.Add(firstRefillTime);
                 }
                 else
                 {
@@ -195,9 +194,8 @@ public abstract class RouletteSystem : Utils
 
             if (app.model.rouletteModel.RouletteFutureSpins.Count == 0)
             {
-                var start = DateTime.Now;
-                var d = start.Add(new TimeSpan(0, (int)minutes, Convert.ToInt32(seconds)));
-                app.model.rouletteModel.RouletteFutureSpins.Add(d);
+                var firstRefillTime = DateTime.Now.Add(new TimeSpan(0, (int)minutes, Convert.ToInt32(seconds)));
+                app.model.rouletteModel.RouletteFutureSpins.Add(firstRefillTime);
             }
             else
             {

@@ -57,8 +57,8 @@ public class RouletteView : MVCElement {
         }
     }
 
-    public void GoToSlice(SliceComponent sliceToUpgrade, System.Action yeah) {
-        rouletteModel.rouletteReference.GoToSlice(sliceToUpgrade, yeah);
+    public void GoToSlice(SliceComponent sliceToUpgrade, System.Action onReached) {
+        rouletteModel.rouletteReference.GoToSlice(sliceToUpgrade, onReached);
     }
 
     public void RouletteUpgradeAnimation(GameObject sliceToUpgrade) {
@@ -77,15 +77,15 @@ public class RouletteView : MVCElement {
         Vector3 _positionGoal = new Vector3(objRect.position.x, objRect.rect.height);
 
         float _timer = 0;
-        float _elapsedTime = 0.75f;
-        float acceleration = sliceChangeEasing.Evaluate(_timer / _elapsedTime);
+        float _duration = 0.75f;
+        float acceleration = sliceChangeEasing.Evaluate(_timer / _duration);
 
         yield return new WaitForSeconds(0.2f);
         objRect.position = app.hudObjectReferences.outOfScreenRect.position;
 
-        while (_timer <= _elapsedTime) {
+        while (_timer <= _duration) {
             _timer += Time.deltaTime;
-            acceleration = sliceChangeEasing.Evaluate(_timer / _elapsedTime);
+            acceleration = sliceChangeEasing.Evaluate(_timer / _duration);
             objRect.position = Vector2.Lerp(_positionGoal, _initialPosition, acceleration);
             yield return null;
         }
