@@ -225,7 +225,7 @@ public class EnemyController : MVCElement,InGamePlayNotifiable,RegistrableInGame
 			app.controller.InGameController.inGameplayControllers = new List<InGamePlayNotifiable>();
 		}
 
-		app.controller.InGameController.inGameplayControllers.Add((InGamePlayNotifiable)controller);
+		app.controller.InGameController.inGameplayControllers.Add(controller);
 
 	}
 

@@ -61,7 +61,7 @@ public class EnemyView : MVCElement
         app.InGamePlayNotify("damagePlayerSystem", null);
     }
 
-    public IEnumerator MoveZombieWaveBackMoveZombieWaveBackOnPlayerMove()
+    public IEnumerator MoveZombieWaveBackOnPlayerMove()
     {
        // Saves the pre-move position so MoveZombieWaveToPositionBeforePaused can return to it. The
        // wave retreats up to 4 units at player speed within 0.5 s.
@@ -175,7 +175,7 @@ public class EnemyView : MVCElement
                 _oneSecondTimer = app.model.BattleModel.TurnDuration;
             }
             
-            float _yPos = Mathf.Clamp(ExpoIn(_oneSecondTimer,
+            float _yPos = Mathf.Clamp(ExpoOut(_oneSecondTimer,
                 _currentEnemyPosition.y, _newEnemyPosition.y - _currentEnemyPosition.y, app.model.BattleModel.TurnDuration), 3, 10);
 
             transform.position = new Vector3(
@@ -190,7 +190,7 @@ public class EnemyView : MVCElement
         yield return null;
     }
 
-    private float ExpoIn(float t, float b, float c, float d)
+    private float ExpoOut(float t, float b, float c, float d)
     {
         // Exponential easing: it returns b + c exactly when t equals d. Note that this formula
         // decelerates toward the target.

@@ -34,8 +34,8 @@ public class FXManager : MonoBehaviour
         if(isUI)
         {
 	        // The canvas is located by the Finish tag. It must exist and have a RectTransform.
-	        GameObject temp = GameObject.FindGameObjectWithTag("Finish");
-            canvasScale = temp.GetComponent<RectTransform>().lossyScale;
+	        GameObject canvas = GameObject.FindGameObjectWithTag("Finish");
+            canvasScale = canvas.GetComponent<RectTransform>().lossyScale;
         }
         // The flag stops repeated enables from instantiating a second copy of every effect.
         if(!hasAlreadyInstanciated)
@@ -46,7 +46,7 @@ public class FXManager : MonoBehaviour
     {
         for (int i = 0; i < fxList.Length; i++) 
         {
-            GameObject tempParticleReference = (GameObject)Instantiate(fxList[i].particleObjPrefab);
+            GameObject tempParticleReference = Instantiate(fxList[i].particleObjPrefab);
             tempParticleReference.transform.SetParent(this.gameObject.transform);
             if(!isUI)
             {

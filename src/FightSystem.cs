@@ -27,7 +27,7 @@ public abstract class FightSystem : Utils
     /// <summary>
     /// True only when dateToCheck lies after now. A date equal to now gives false.
     /// </summary>
-    private static bool IsDateOlderThanNow(DateTime dateToCheck)
+    private static bool IsDateLaterThanNow(DateTime dateToCheck)
     {
         var elapsedMilliseconds = CompareDateWithNowInMilliseconds(dateToCheck);
         if (elapsedMilliseconds >= 0)
@@ -242,10 +242,10 @@ public abstract class FightSystem : Utils
         // Format is key,value pairs ended by ';', as written by SaveNotificationsIds.
         // "0,123;2000,456;" gives two entries, and the empty piece after the last ';' fails the
         // length check and is skipped.
-        var notificationsTemp = preloadedNotifications.Split(';');
-        for (int i = 0; i < notificationsTemp.Length; i++)
+        var notificationEntries = preloadedNotifications.Split(';');
+        for (int i = 0; i < notificationEntries.Length; i++)
         {
-            var keyValuePair = notificationsTemp[i].Split(',');
+            var keyValuePair = notificationEntries[i].Split(',');
             if (keyValuePair.Length > 1)
                 app.model.WorldModel.notificationIds.Add(Convert.ToInt32(keyValuePair[0]), Convert.ToInt32(keyValuePair[1]));
         }

@@ -141,7 +141,7 @@ public class GuardiansController : MVCElement,InGamePlayNotifiable,RegistrableIn
 			
 				// Loops over a count taken once, then clears the list. Null entries are skipped,
 				// so projectiles already destroyed are fine.
-				for (int i = app.model.GuardiansModel.Projectiles.Count, j = 0; j < i ; j++) 
+				for (int projectileCount = app.model.GuardiansModel.Projectiles.Count, j = 0; j < projectileCount ; j++) 
 				{
 				
 					if (app.model.GuardiansModel.Projectiles [j] != null)

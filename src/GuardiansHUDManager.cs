@@ -163,9 +163,9 @@ public class GuardiansHUDManager : MVCElement
         EnableButton();
 	}
 
-	void ActivateSlideHUD(GuardianHUD guardianHUD, bool condition)
+	void ActivateSlideHUD(GuardianHUD guardianHUD, bool interactable)
 	{
-		guardianHUD.guardianHUDButton.interactable = condition;
+		guardianHUD.guardianHUDButton.interactable = interactable;
 	}
 	
 	public void SetAmmoSliderCurrentValue()
@@ -324,22 +324,22 @@ public class GuardiansHUDManager : MVCElement
 
     List<string> GetNamesList()
     {
-        List<string> namesTemp;
+        List<string> names;
 
         if(currentGuardianColor == GuardiansColors.blue)
         {
-            namesTemp = app.model.InGameplayModel.jsonData.gameData.guardian2Name; 
+            names = app.model.InGameplayModel.jsonData.gameData.guardian2Name; 
         }
         else if(currentGuardianColor == GuardiansColors.yellow)
         {
-            namesTemp = app.model.InGameplayModel.jsonData.gameData.guardian1Name;
+            names = app.model.InGameplayModel.jsonData.gameData.guardian1Name;
         }
         else
         {
             // Any colour other than blue or yellow uses the third name list.
-            namesTemp = app.model.InGameplayModel.jsonData.gameData.guardian3Name;
+            names = app.model.InGameplayModel.jsonData.gameData.guardian3Name;
         }
-        return namesTemp;
+        return names;
     }
 
     void SetGuardiansPrices()

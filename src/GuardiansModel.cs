@@ -93,20 +93,20 @@ public class GuardiansModel : MVCElement
 	/// </summary>
 	public int NumberOfUnlockedColors()
 	{
-		int num = 0;
+		int unlockedColors = 0;
 		if (this.isYellowGuardianUnlocked())
 		{
-			num++;
+			unlockedColors++;
 		}
 		if (this.isBlueGuardianUnlocked())
 		{
-			num++;
+			unlockedColors++;
 		}
 		if (this.isGreenGuardianUnlocked())
 		{
-			num++;
+			unlockedColors++;
 		}
-		return num;
+		return unlockedColors;
 	}
 
 	public int GetUnlockedBlueGuardiansNumber()
@@ -262,20 +262,20 @@ public class GuardiansModel : MVCElement
 
 	public string GetGuardianSkinName(GuardiansColors guardianColor)
 	{
-		string empty = string.Empty;
+		string skinName = string.Empty;
 		if (guardianColor == GuardiansColors.blue)
 		{
-			empty = "Blue";
+			skinName = "Blue";
 		}
 		else if (guardianColor == GuardiansColors.yellow)
 		{
-			empty = "Yellow";
+			skinName = "Yellow";
 		}
 		else if (guardianColor == GuardiansColors.green)
 		{
-			empty = "Green";
+			skinName = "Green";
 		}
-		return empty;
+		return skinName;
 	}
 
 	/// <summary>
@@ -284,20 +284,20 @@ public class GuardiansModel : MVCElement
 	/// </summary>
 	public string GetGuardianName(GuardiansColors guardianColor, int guardianNumber)
 	{
-		string empty = string.Empty;
+		string guardianName = string.Empty;
 		if (guardianColor == GuardiansColors.blue)
 		{
-			empty = base.app.model.InGameplayModel.jsonData.gameData.guardian2Name[guardianNumber - 1];
+			guardianName = base.app.model.InGameplayModel.jsonData.gameData.guardian2Name[guardianNumber - 1];
 		}
 		else if (guardianColor == GuardiansColors.yellow)
 		{
-			empty = base.app.model.InGameplayModel.jsonData.gameData.guardian1Name[guardianNumber - 1];
+			guardianName = base.app.model.InGameplayModel.jsonData.gameData.guardian1Name[guardianNumber - 1];
 		}
 		else if (guardianColor == GuardiansColors.green)
 		{
-			empty = base.app.model.InGameplayModel.jsonData.gameData.guardian3Name[guardianNumber - 1];
+			guardianName = base.app.model.InGameplayModel.jsonData.gameData.guardian3Name[guardianNumber - 1];
 		}
-		return empty;
+		return guardianName;
 	}
 
 	/// <summary>
@@ -324,7 +324,7 @@ public class GuardiansModel : MVCElement
 	public void SaveModelData()
 	{
 		PlayerPrefsManager.StoreBoolInMemory("isGuardiansAvailable", this.isGuardiansAvailable, Files.MVCModelData);
-		int num = 0;
+		int activeGuardians = 0;
 		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.YellowGuardianLevel.ToString() + GuardiansColors.yellow.ToString(), this.yellowGuardian.progression.CurrentLevel, Files.MVCModelData);
 		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.YellowGuardianLevel.ToString() + GuardiansColors.blue.ToString(), this.blueGuardian.progression.CurrentLevel, Files.MVCModelData);
 		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.YellowGuardianLevel.ToString() + GuardiansColors.green.ToString(), this.greenGuardian.progression.CurrentLevel, Files.MVCModelData);
@@ -332,11 +332,11 @@ public class GuardiansModel : MVCElement
 		{
 			if (this.guardians[i].guardianColor != GuardiansColors.none)
 			{
-				num++;
+				activeGuardians++;
 				this.SaveGuardian(this.guardians[i].guardianColor, i);
 			}
 		}
-		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.ActiveGuardians.ToString(), num, Files.MVCModelData);
+		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.ActiveGuardians.ToString(), activeGuardians, Files.MVCModelData);
 	}
 
 	/// <summary>
@@ -370,16 +370,16 @@ public class GuardiansModel : MVCElement
 	public void SaveModelDataLastCheckpoint()
 	{
 		PlayerPrefsManager.StoreBoolInMemory("isGuardiansAvailableLastGuardian", this.isGuardiansAvailable, Files.MVCModelData);
-		int num = 0;
+		int activeGuardians = 0;
 		for (int i = 0; i < this.guardians.Count; i++)
 		{
 			if (this.guardians[i].guardianColor != GuardiansColors.none)
 			{
-				num++;
+				activeGuardians++;
 				this.SaveGuardianLastCheckpoint(this.guardians[i].guardianColor, i);
 			}
 		}
-		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.ActiveGuardians.ToString() + "LastCheckpoint", num, Files.MVCModelData);
+		PlayerPrefsManager.StoreIntInMemory(GuardiansModelSave.ActiveGuardians.ToString() + "LastCheckpoint", activeGuardians, Files.MVCModelData);
 	}
 
 	public void SaveGuardianLastCheckpoint(GuardiansColors guardianColor, int index)

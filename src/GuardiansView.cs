@@ -243,7 +243,7 @@ public class GuardiansView : MVCElement {
     /// <summary>
     /// Exponential ease-out shape: fast start, returns exactly b + c when t equals d.
     /// </summary>
-    float ExpoIn(float t, float b, float c, float d) {
+    float ExpoOut(float t, float b, float c, float d) {
         return (t == d) ? b + c : c * (-Mathf.Pow(2, -10 * t / d) + 1) + b;
     }
 

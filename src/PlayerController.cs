@@ -106,7 +106,7 @@ public class PlayerController: MVCElement, InGamePlayNotifiable , RegistrableInG
 		#region Player Movement
 
 		case "roulette.Decelerating":
-			StartCoroutine (app.view.enemyView.MoveZombieWaveBackMoveZombieWaveBackOnPlayerMove ());
+			StartCoroutine (app.view.enemyView.MoveZombieWaveBackOnPlayerMove ());
 			break;
 
 

@@ -104,8 +104,8 @@ public class PlayerView : MVCElement {
         // before the target.
         while (_time <= 1f) {
             
-            float _xPos = ExpoIn(_time, _initialPosition.x, end.x - _initialPosition.x, 1);
-            float _yPos = ExpoIn(_time, _initialPosition.y, end.y - _initialPosition.y, 1);
+            float _xPos = ExpoOut(_time, _initialPosition.x, end.x - _initialPosition.x, 1);
+            float _yPos = ExpoOut(_time, _initialPosition.y, end.y - _initialPosition.y, 1);
 
             this.transform.position = new Vector2(_xPos, _yPos);
 
@@ -186,7 +186,7 @@ public class PlayerView : MVCElement {
 
     }
 
-    float ExpoIn(float t, float b, float c, float d) {
+    float ExpoOut(float t, float b, float c, float d) {
         return (t == d) ? b + c : c * (-Mathf.Pow(2, -10 * t / d) + 1) + b;
     }
 
