@@ -83,31 +83,31 @@ public class CheckpointHUDManager : MVCElement
     /// </summary>
     void EnableGuardians(GuardiansColors guardianColor)
     {
-        int _index;
+        int unlockedCount;
         if (guardianColor == GuardiansColors.blue)
         {
-            _index = app.model.GuardiansModel.GetUnlockedBlueGuardiansNumber();
-            RunThroughGuardianList(blueGuardians, _index);
+            unlockedCount = app.model.GuardiansModel.GetUnlockedBlueGuardiansNumber();
+            RunThroughGuardianList(blueGuardians, unlockedCount);
         }
         else if (guardianColor == GuardiansColors.yellow)
         {
-            _index = app.model.GuardiansModel.GetUnlockedYellowGuardiansNumber();
-            RunThroughGuardianList(yellowGuardians, _index);
+            unlockedCount = app.model.GuardiansModel.GetUnlockedYellowGuardiansNumber();
+            RunThroughGuardianList(yellowGuardians, unlockedCount);
         }
         else if (guardianColor == GuardiansColors.green)
         {
-            _index = app.model.GuardiansModel.GetUnlockedGreenGuardiansNumber();
-            RunThroughGuardianList(greenGuardians, _index);
+            unlockedCount = app.model.GuardiansModel.GetUnlockedGreenGuardiansNumber();
+            RunThroughGuardianList(greenGuardians, unlockedCount);
         }
     }
 
 
-    void RunThroughGuardianList(Animator[] guardianList, int index)
+    void RunThroughGuardianList(Animator[] guardianList, int guardianCount)
     {
-        StartCoroutine(GuardianActivationAnimation(guardianList, index));
+        StartCoroutine(GuardianActivationAnimation(guardianList, guardianCount));
     }
 
-    IEnumerator GuardianActivationAnimation(Animator[] guardianList, int index)
+    IEnumerator GuardianActivationAnimation(Animator[] guardianList, int guardianCount)
     {
         // Each colour waits 1.6 seconds, and on checkpoint 2 it also waits for the tutorial to be
         // closed.
@@ -118,7 +118,7 @@ public class CheckpointHUDManager : MVCElement
             // times but waits on one shared flag.
             yield return StartCoroutine(CheckForTutorial());
         }
-        for (int i = 0; i < index; i++)
+        for (int i = 0; i < guardianCount; i++)
         {
             guardianList[i].gameObject.SetActive(true);
             guardianList[i].SetTrigger("Checkpoint");

@@ -91,15 +91,14 @@ public class CheckpointSlider : MVCElement
     /// </summary>
     float CalculateMarkerPosition(float markerPos)
     {
-        float _width = GetSliderRectWidth();
-        return _width * markerPos;
+        float _widthPerUnit = GetWidthPerUnit();
+        return _widthPerUnit * markerPos;
     }
 
-    float GetSliderRectWidth()
+    float GetWidthPerUnit()
     {
         // A max value of zero gives an infinite or NaN width per unit.
-        float _widthPerUnit = sliderRect.rect.width / sliderComponent.maxValue;
-        return _widthPerUnit;
+        return sliderRect.rect.width / sliderComponent.maxValue;
     }
 
     void ResetRect(RectTransform rect)

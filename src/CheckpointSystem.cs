@@ -42,8 +42,8 @@ public abstract class CheckpointSystem : Utils
             return false;
         }
         app.model.WorldModel.timeEnteredCheckPoint = DateTime.Parse(PlayerPrefsManager.GetStringInMemory("timeEnteredCheckPoint", Files.GameData));
-        DateTime dummy = app.model.WorldModel.timeEnteredCheckPoint.AddDays(1);
-        if(dummy < DateTime.Now)
+        DateTime exitTime = app.model.WorldModel.timeEnteredCheckPoint.AddDays(1);
+        if(exitTime < DateTime.Now)
         {
             // Once the day has passed, the stored entry time is deleted before true is returned.
             ES2.Delete("timeEnteredCheckPoint");
@@ -53,12 +53,11 @@ public abstract class CheckpointSystem : Utils
         return false;
     }
 
-    public static double CalculateTimeLeftToLeaveCheckPoint()
+    public static double CalculateSecondsSinceEnteringCheckPoint()
     {
         // Seconds elapsed since entry: entering two hours ago gives 7200. The value grows with
         // time.
-        double timeLeft = (DateTime.Now.Subtract(app.model.WorldModel.timeEnteredCheckPoint)).TotalSeconds;
-        return timeLeft;
+        return (DateTime.Now.Subtract(app.model.WorldModel.timeEnteredCheckPoint)).TotalSeconds;
     }
 
     public static void ScheduleCheckpointNotification(TimeSpan timeSpan)
@@ -68,8 +67,8 @@ public abstract class CheckpointSystem : Utils
             app.model.WorldModel.notificationIds = new Dictionary<int, int>();
         }
 
-        DateTime dateTemp = DateTime.Now.Add(timeSpan);
-        TimeSpan newNotificationTimeSpan = dateTemp - DateTime.Now;
+        DateTime fireTime = DateTime.Now.Add(timeSpan);
+        TimeSpan newNotificationTimeSpan = fireTime - DateTime.Now;
 
         int id;
         // Key 2000 is the checkpoint reminder's slot. Any earlier reminder there is cancelled

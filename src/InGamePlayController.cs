@@ -472,8 +472,7 @@ public partial class InGamePlayController : MVCElement, InGamePlayNotifiable
 
     private void JSONDataFilled()
     {
-        bool some = PlayerPrefsManager.Exists(Basics.GameState.ToString(), Files.BasePlayerPref);
-        if (some)
+        if (PlayerPrefsManager.Exists(Basics.GameState.ToString(), Files.BasePlayerPref))
         {
             app.gameState = (GameStates) PlayerPrefsManager.GetIntInMemory(Basics.GameState.ToString(), Files.BasePlayerPref);
         }
@@ -712,11 +711,11 @@ public partial class InGamePlayController : MVCElement, InGamePlayNotifiable
 
     public IEnumerator ClockInsideCheckPoint()
     {
-        double _secondsToLeave = 0;
+        double _secondsSinceEntering = 0;
         app.model.WorldModel.isClockInsideStopped = false;
-        while (_secondsToLeave < 86400 && !app.model.WorldModel.isClockInsideStopped)
+        while (_secondsSinceEntering < 86400 && !app.model.WorldModel.isClockInsideStopped)
         {
-            _secondsToLeave = CheckpointSystem.CalculateTimeLeftToLeaveCheckPoint();
+            _secondsSinceEntering = CheckpointSystem.CalculateSecondsSinceEnteringCheckPoint();
 
             yield return new WaitForSeconds(1);
         }

@@ -83,15 +83,15 @@ public class UpgradeHUD : MVCElement
 		}
 	}
 
-	public void SetAttackValueText ( float textToSet )
+	public void SetAttackValueText ( float attackValue )
 	{
-		attackValueText.text = textToSet.ToString ();
+		attackValueText.text = attackValue.ToString ();
 	}
 
 	public void SetButtonValue ( int value )
 	{
 		// Locked guardians hide the upgrade button entirely.
-		if ( !this.GetCanUnlock () )
+		if ( !this.IsGuardianUnlocked () )
 		{
 			upgradeButton.gameObject.SetActive ( false );
 			return;
@@ -237,7 +237,7 @@ public class UpgradeHUD : MVCElement
 		return currentLevel >= maxLevel;
 	}
 
-	private bool GetCanUnlock ()
+	private bool IsGuardianUnlocked ()
 	{
 		bool unlockedGuardian = false;
 
