@@ -3,18 +3,18 @@ using UnityEngine.UI;
 
 public class ButtonBase : MonoBehaviour {
 
-	Button b;
-	Text t;
+	Button button;
+	Text label;
 
 	void OnEnable () {
-		b = GetComponent<Button> ();
-		b.onClick.AddListener (OnClicked);
-		t = GetComponentInChildren<Text> ();
+		button = GetComponent<Button> ();
+		button.onClick.AddListener (OnClicked);
+		label = GetComponentInChildren<Text> ();
 	}
 
 	void OnDisable () {
 		// Clearing all listeners keeps each re-enable from adding a second one.
-		b.onClick.RemoveAllListeners ();
+		button.onClick.RemoveAllListeners ();
 	}
 
 	/// <summary>
@@ -25,6 +25,6 @@ public class ButtonBase : MonoBehaviour {
 	}
 
 	public void SetText (string s) {
-		t.text = s;
+		label.text = s;
 	}
 }

@@ -232,7 +232,7 @@ public class HUDManager : MVCElement
         {
             _timer += Time.deltaTime;
             // The factor is the share of the duration passed, so the count ends with it.
-            textToUpdate.text = Mathf.FloorToInt(Mathf.Lerp((float)initialValue, (float)endValue, _timer / _timeLimit)).ToString();
+            textToUpdate.text = Mathf.FloorToInt(Mathf.Lerp(initialValue, endValue, _timer / _timeLimit)).ToString();
             yield return null;
         }
         textToUpdate.text = endValue.ToString();

@@ -24,7 +24,7 @@ public class MVCPlayerPrefsManager : MVCElement
         PlayerPrefs.SetString("PlayerPref_Constant", desiredString);
     }
 
-    public string SetPlayerPrefValue()
+    public string GetPlayerPrefValue()
     {
        return PlayerPrefs.GetString("PlayerPref_Constant");
     }

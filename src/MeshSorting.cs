@@ -8,12 +8,12 @@ public class MeshSorting : MonoBehaviour
 {
 	public string sortingLayerName = "Gamespace";
 	public int sortingOrder = 0;
-    MeshRenderer tr;
+    MeshRenderer meshRenderer;
 	
 	void Awake()
 	{
-		tr = GetComponent<MeshRenderer>();
-		tr.sortingLayerName = sortingLayerName;
-		tr.sortingOrder = sortingOrder;
+		meshRenderer = GetComponent<MeshRenderer>();
+		meshRenderer.sortingLayerName = sortingLayerName;
+		meshRenderer.sortingOrder = sortingOrder;
 	}
 }

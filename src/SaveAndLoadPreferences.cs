@@ -28,10 +28,10 @@ public class SaveAndLoadPreferences: MVCElement
     }
 
     /// <summary>
-    /// Despite the name this loads the value through Easy Save, while the setter writes to Unity
+    /// This loads the value through Easy Save, while the setter writes to Unity
     /// PlayerPrefs.
     /// </summary>
-    public string SetPlayerPrefValue()
+    public string GetPlayerPrefValue()
     {
         return ES2.Load<String>(PreferencesConstants.playerPrefName);
     }

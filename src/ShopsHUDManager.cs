@@ -107,8 +107,8 @@ public class ShopsHUDManager : MVCElement
 		var currentCoins = app.model.PlayerModel.GetCurrentCoins ();
 		// The current label must parse as an integer, or Convert throws before the count-up
 		// starts.
-		var text = System.Convert.ToInt32 ( wallet.shopText.text );
-		StartCoroutine ( ValueIncreaser ( wallet.shopText, text, ( int )currentCoins ) );
+		var shownCoins = System.Convert.ToInt32 ( wallet.shopText.text );
+		StartCoroutine ( ValueIncreaser ( wallet.shopText, shownCoins, ( int )currentCoins ) );
 	}
 
 	public void CloseBottomPanel ()
@@ -227,7 +227,7 @@ public class ShopsHUDManager : MVCElement
 		{
 			_timer += Time.deltaTime;
 			// The fraction is the share of the duration passed, so the count ends with it.
-			textToUpdate.text = ( Mathf.FloorToInt ( Mathf.Lerp ( ( float )initialValue, ( float )endValue, _timer / _timeLimit ) ) ).ToString ();
+			textToUpdate.text = ( Mathf.FloorToInt ( Mathf.Lerp ( initialValue, endValue, _timer / _timeLimit ) ) ).ToString ();
 			yield return null;
 		}
 

@@ -112,8 +112,7 @@ public class SoundManagerModel : MonoBehaviour
 
 	private void SetBGMusic(string musicName)
 	{
-		SoundEffect musicByName = this.GetMusicByName(musicName);
-		this.CreateMusic(musicByName);
+		this.CreateMusic(this.GetMusicByName(musicName));
 	}
 
 	/// <summary>
@@ -220,8 +219,7 @@ public class SoundManagerModel : MonoBehaviour
 		int childCount = base.transform.childCount;
 		for (int i = 0; i < childCount; i++)
 		{
-			GameObject gameObject = base.transform.GetChild(i).gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(base.transform.GetChild(i).gameObject);
 		}
 	}
 }

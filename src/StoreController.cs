@@ -81,13 +81,11 @@ public class StoreController : MVCElement, InGamePlayNotifiable, RegistrableInGa
                 goto case "createFutureTimelineInsideCheckpoint";
             case "buy.powerUps.expertise":
                 app.model.PlayerModel.GuardiansProgression.CurrentLevel += 1;
-                var powerUpItem = app.model.PlayerModel.GuardiansProgression.CurrentLevel;
-                PlayerPrefsManager.StoreInt("powerUpsProgression", powerUpItem);
+                PlayerPrefsManager.StoreInt("powerUpsProgression", app.model.PlayerModel.GuardiansProgression.CurrentLevel);
                 goto case "createFutureTimelineInsideCheckpoint";
             case "buy.pistol.expertise":
                 app.model.PlayerModel.AttackProgression.CurrentLevel += 1;
-                var weaponItem = app.model.PlayerModel.AttackProgression.CurrentLevel;
-                PlayerPrefsManager.StoreInt("pistolProgresion", weaponItem);
+                PlayerPrefsManager.StoreInt("pistolProgresion", app.model.PlayerModel.AttackProgression.CurrentLevel);
                 goto case "createFutureTimelineInsideCheckpoint";
             // The four cash packs differ only in amount. Each one adds the Junk currency, writes
             // the new total into memory and then flushes the game save file.

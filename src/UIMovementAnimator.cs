@@ -57,21 +57,21 @@ public class UIMovementAnimator : MonoBehaviour {
 		RectTransform objRect = GetComponent<RectTransform>();
 		float distance = 0f;
 		Vector2 outOfScreenPosition = Vector2.zero;
-		Vector3 localPosition = Camera.main.WorldToScreenPoint (objRect.position);
+		Vector3 screenPosition = Camera.main.WorldToScreenPoint (objRect.position);
 		// Left and right move by one width; up and down by 1.2 heights, e.g. a 200-unit panel
 		// moves 240 units.
 		if (direction == Direction.Right) {
 			distance = objRect.rect.width;
-			outOfScreenPosition = new Vector2(localPosition.x + distance, objRect.localPosition.y);
+			outOfScreenPosition = new Vector2(screenPosition.x + distance, objRect.localPosition.y);
 		}else if(direction == Direction.Left) {
 			distance = objRect.rect.width;
-			outOfScreenPosition = new Vector2(-localPosition.x - distance, objRect.localPosition.y);
+			outOfScreenPosition = new Vector2(-screenPosition.x - distance, objRect.localPosition.y);
 		} else if (direction == Direction.Up) {
 			distance = (objRect.rect.height * 1.2f);
-			outOfScreenPosition = new Vector2(objRect.localPosition.x, localPosition.y + distance);
+			outOfScreenPosition = new Vector2(objRect.localPosition.x, screenPosition.y + distance);
 		} else if (direction == Direction.Down) {
 			distance = (objRect.rect.height * 1.2f);
-			outOfScreenPosition = new Vector2(objRect.localPosition.x, -localPosition.y - distance);
+			outOfScreenPosition = new Vector2(objRect.localPosition.x, -screenPosition.y - distance);
 		} 
 		return outOfScreenPosition;
 	}
@@ -80,8 +80,8 @@ public class UIMovementAnimator : MonoBehaviour {
 		RectTransform objRect = GetComponent<RectTransform>();
 		float _timer = 0.0f;
 		// animationDuration must be positive, or the ratio divides by zero.
-		float _elapsedTime = animationDuration;
-		float acceleration = movementEasing.Evaluate(_timer/_elapsedTime);
+		float _duration = animationDuration;
+		float acceleration = movementEasing.Evaluate(_timer/_duration);
 		// The on-screen position is saved before moving off screen, so it becomes the target.
 		defaultPosition = objRect.localPosition;
 		positionToComeBack = objRect.localPosition;
@@ -89,10 +89,10 @@ public class UIMovementAnimator : MonoBehaviour {
 		objRect.localPosition = GetOutOfScreenPosition ();
 		isAnimating = true;
 		
-		while(_timer < _elapsedTime){
+		while(_timer < _duration){
 			
 			_timer += Time.deltaTime;
-			acceleration = movementEasing.Evaluate(_timer/_elapsedTime);
+			acceleration = movementEasing.Evaluate(_timer/_duration);
 			// Lerps from the current position each frame; the last frame reaches the target only
 			// if the curve ends at 1.
 			objRect.localPosition = Vector2.Lerp(objRect.localPosition, positionToComeBack, acceleration);
@@ -105,16 +105,16 @@ public class UIMovementAnimator : MonoBehaviour {
 	IEnumerator MoveHUDOut () {
 		RectTransform objRect = GetComponent<RectTransform>();
 		float _timer = 0.0f;
-		float _elapsedTime = animationDuration;
-		float acceleration = movementEasing.Evaluate(_timer/_elapsedTime);
+		float _duration = animationDuration;
+		float acceleration = movementEasing.Evaluate(_timer/_duration);
 		defaultPosition = objRect.localPosition;
 		positionToComeBack = GetOutOfScreenPosition ();
 	
 		isAnimating = true;
 		
-		while(_timer < _elapsedTime){
+		while(_timer < _duration){
 			_timer += Time.deltaTime;
-			acceleration = movementEasing.Evaluate(_timer/_elapsedTime);
+			acceleration = movementEasing.Evaluate(_timer/_duration);
 			objRect.localPosition = Vector2.Lerp(objRect.localPosition, positionToComeBack, acceleration);
 			
 			yield return null;

@@ -76,14 +76,14 @@ public class WorldView : MVCElement
 
                 bgBuildingScenePieces[0].transform.localPosition = backGroundPositionRight;
 
-                SpriteRenderer temp = bgBuildingScenePieces[0];
-                // The moved piece stays hidden for one second, then io shows it again.
-                temp.gameObject.SetActive(false);
-                StartCoroutine(io(temp.gameObject, 1f));
+                SpriteRenderer movedPiece = bgBuildingScenePieces[0];
+                // The moved piece stays hidden for one second, then ShowAfterDelay shows it again.
+                movedPiece.gameObject.SetActive(false);
+                StartCoroutine(ShowAfterDelay(movedPiece.gameObject, 1f));
                 // Moving index 0 to the end keeps the list ordered left to right, which the checks
                 // on indices 2 and 4 rely on.
                 bgBuildingScenePieces.RemoveAt(0);
-                bgBuildingScenePieces.Add(temp);
+                bgBuildingScenePieces.Add(movedPiece);
                 #endregion
             }
 
@@ -107,7 +107,7 @@ public class WorldView : MVCElement
         app.InGamePlayNotify(MVCNotifications.Player.playerStopped);
     }
 
-    IEnumerator io(GameObject go, float delay)
+    IEnumerator ShowAfterDelay(GameObject go, float delay)
     {
         yield return new WaitForSeconds(delay);
         go.SetActive(true);
@@ -217,9 +217,9 @@ public class WorldView : MVCElement
 
         bgBuildingScenePieces[2].transform.localPosition = Vector3.zero;
 
-        GameObject treesSpriteRight = Instantiate(treesPrefab);
-        treesSpriteRight.transform.SetParent(bgBuildingScenePieces[2].transform);
-        treesSpriteRight.transform.localPosition = treesPrefab.transform.position;
+        GameObject middleTrees = Instantiate(treesPrefab);
+        middleTrees.transform.SetParent(bgBuildingScenePieces[2].transform);
+        middleTrees.transform.localPosition = treesPrefab.transform.position;
 
         Vector3 backGroundPositionRight = Vector3.right * (bgBuildingScenePieces[2].transform.position.x + offset);
         Vector3 backGroundPosition2 = Vector3.right * (backGroundPositionRight.x + offset);
@@ -227,27 +227,27 @@ public class WorldView : MVCElement
         bgBuildingScenePieces[1].transform.localPosition = backGroundPositionRight * -1;
         bgBuildingScenePieces[3].transform.localPosition = backGroundPositionRight;
 
-        GameObject rightObjectPart = Instantiate<GameObject>(treesPrefab);
-        rightObjectPart.transform.SetParent(bgBuildingScenePieces[1].transform);
+        GameObject innerLeftTrees = Instantiate<GameObject>(treesPrefab);
+        innerLeftTrees.transform.SetParent(bgBuildingScenePieces[1].transform);
 
 
-        GameObject rightlefttObjectPart = Instantiate<GameObject>(treesPrefab);
-        rightlefttObjectPart.transform.SetParent(bgBuildingScenePieces[3].transform);
+        GameObject innerRightTrees = Instantiate<GameObject>(treesPrefab);
+        innerRightTrees.transform.SetParent(bgBuildingScenePieces[3].transform);
 
-        rightObjectPart.transform.localPosition = treesPrefab.transform.position;
-        rightlefttObjectPart.transform.localPosition = treesPrefab.transform.position;
+        innerLeftTrees.transform.localPosition = treesPrefab.transform.position;
+        innerRightTrees.transform.localPosition = treesPrefab.transform.position;
 
         bgBuildingScenePieces[0].transform.localPosition = backGroundPosition2 * -1;
         bgBuildingScenePieces[4].transform.localPosition = backGroundPosition2;
 
-        GameObject leftObjectPart = Instantiate<GameObject>(treesPrefab);
-        leftObjectPart.transform.SetParent(bgBuildingScenePieces[0].transform);
+        GameObject outerLeftTrees = Instantiate<GameObject>(treesPrefab);
+        outerLeftTrees.transform.SetParent(bgBuildingScenePieces[0].transform);
 
-        GameObject leftRighttObjectPart = Instantiate<GameObject>(treesPrefab);
-        leftRighttObjectPart.transform.SetParent(bgBuildingScenePieces[4].transform);
+        GameObject outerRightTrees = Instantiate<GameObject>(treesPrefab);
+        outerRightTrees.transform.SetParent(bgBuildingScenePieces[4].transform);
 
-        leftObjectPart.transform.localPosition = treesPrefab.transform.position;
-        leftRighttObjectPart.transform.localPosition = treesPrefab.transform.position;
+        outerLeftTrees.transform.localPosition = treesPrefab.transform.position;
+        outerRightTrees.transform.localPosition = treesPrefab.transform.position;
 
 
     }

@@ -15,8 +15,8 @@ public class ButtonShowRewardedVideo : ButtonBase
 	public override void OnClicked ()
 	{
 		// The callback's flag is only logged; no reward is granted here.
-		AdsManager.instance.ShowRewardedVideo (delegate(bool obj) {
-			print ("rewarded video success ? ===> " + obj);
+		AdsManager.instance.ShowRewardedVideo (delegate(bool success) {
+			print ("rewarded video success ? ===> " + success);
 		});
 	}
 }

@@ -28,9 +28,9 @@ public class MiscTests : GameTest
 		saveAndLoad.AddComponent<MVCPlayerPrefsManager> ();
 
 		MVCPlayerPrefsManager.instance.SetPlayerPrefValue ("first");
-		Assert.Equal ("first", MVCPlayerPrefsManager.instance.SetPlayerPrefValue ());
+		Assert.Equal ("first", MVCPlayerPrefsManager.instance.GetPlayerPrefValue ());
 		SaveAndLoadPreferences.instance.SetPlayerPrefValue ("second");
-		Assert.Equal ("second", SaveAndLoadPreferences.instance.SetPlayerPrefValue ());
+		Assert.Equal ("second", SaveAndLoadPreferences.instance.GetPlayerPrefValue ());
 	}
 
 	[Fact]
